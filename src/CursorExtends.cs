@@ -1,0 +1,28 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks an object whose cursor footprint is ScaleExtends tiles wide.
+/// </summary>
+public class CursorExtends : MonoBehaviour
+{
+    public Sprite spriteGhost;
+    public int ScaleExtends = 1;
+    public Vector2 positionSprite = Vector2.zero;
+
+
+
+    // Use this for initialization
+    void Start()
+    {
+        if (ScaleExtends <= 1)
+        {
+            ScaleExtends = 1;
+        }
+        else
+        {
+            // Centres a multi-tile object on its tiles; the integer division makes scale 3 shift
+            // by 0.5, like scale 2.
+            transform.position += new Vector3(ScaleExtends / 2 - 0.5f, 0,  -ScaleExtends / 2 + 0.5f);
+        }
+    }
+}
