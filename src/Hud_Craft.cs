@@ -323,7 +323,7 @@ public partial class Hud_Craft : MonoBehaviour {
 			}
 			// Runs after idBuild may have been reset to 0, so the sobreAgua flag then comes from
 			// recursos[0].
-			chunkPrefab.GetComponent<ConstructionGrid>().construction(BancoDados.thisPrefab.GetComponent<BancoDados>().recursos[CharacterController.idBuild].sobreAgua);
+			chunkPrefab.GetComponent<ConstructionGrid>().construction(BancoDados.thisPrefab.GetComponent<BancoDados>().recursos[CharacterController.idBuild].sobreAgua, true);
 
 			Hud.ControllerStatus();
 		}
@@ -332,7 +332,7 @@ public partial class Hud_Craft : MonoBehaviour {
 	public static void dropItemBuild(Vector3 position) {
 		BancoDados.Recursos.Drops[] dr = BancoDados.thisPrefab.GetComponent<BancoDados>().recursos[CharacterController.idBuild].drops;
 		for(int i = 0; i < dr.Length; i++) {
-			DropItem.New(dr[i].ID, (int)dr[i].Quantidade.y, position);
+			DropItem.New(dr[i].ID, (int)dr[i].Quantidade.y, position, 0, Vector3.zero);
 		}
 		// Clears the footprint scale as well, so the next placement does not inherit it.
 		CharacterController.idBuild = 0;

@@ -59,7 +59,7 @@ public class XPPlayer : MonoBehaviour
 
             GameObject GameObjectPopUp = Instantiate(BancoDados.TextPopUp, BancoDados.PlayerAtual.transform.position, BancoDados.PlayerAtual.transform.rotation);
 
-            GameObjectPopUp.GetComponent<PopUpText>().StartText("Nivel " + LevelAtual, true, 1, Hud.PaletaCores[3], 0.5f);
+            GameObjectPopUp.GetComponent<PopUpText>().StartText("Nivel " + LevelAtual, true, 1, global::Hud.PaletaCores[3], 0.5f);
             GameObjectPopUp.transform.localScale = Vector3.one * 2f;
 
             CamAnimation.HitAnimation(10);
