@@ -24,7 +24,7 @@ public static class Dados
         bd.PrefabGenerationInspector = new GameObject[] { Prefabs.Solo(prefabs), Prefabs.Penhasco(prefabs) };
 
         bd.drops = Itens(Prefabs.Bomba(prefabs));
-        bd.recursos = Recursos(prefabs);
+        bd.recursos = Recursos(prefabs, bd.drops);
 
         gm.Chunk = Prefabs.Chunk(prefabs);
         gm.Ilhas = Arte.Ilhas(5, GeradorMapa.UVScale);
@@ -93,8 +93,8 @@ public static class Dados
             Fixo(D("Nada", "Nothing", 0)),                                      // 0 fallback icon and sound
             D("Madeira", "Wood", 1),                                            // 1
             D("Pedra", "Stone", 1),                                             // 2
-            D("Minerio de ferro", "Iron ore", 3),                               // 3
-            D("Minerio de ouro", "Gold ore", 5),                                // 4
+            D("Minério de ferro", "Iron ore", 3),                               // 3
+            D("Minério de ouro", "Gold ore", 5),                                // 4
             Comida(D("Frutinha", "Berry", 2, Tipo.Consumivel), 10, 0),          // 5
             Comida(D("Peixe", "Fish", 4, Tipo.Consumivel), 20, 1),              // 6
             D("Trigo", "Wheat", 2),                                             // 7
@@ -105,17 +105,17 @@ public static class Dados
             D("Barra de ferro", "Iron bar", 8),                                 // 12
             D("Barra de ouro", "Gold bar", 12),                                 // 13
             D("Tijolo", "Brick", 3),                                            // 14
-            D("Tabua", "Plank", 3),                                             // 15
-            D("Carvao", "Coal", 2),                                             // 16
-            Comida(D("Pao", "Bread", 6, Tipo.Consumivel), 30, 1),               // 17
+            D("Tábua", "Plank", 3),                                             // 15
+            D("Carvão", "Coal", 2),                                             // 16
+            Comida(D("Pão", "Bread", 6, Tipo.Consumivel), 30, 1),               // 17
             Uso(D("Machado", "Axe", 10, Tipo.Ferramenta), 2, 2, 1.2f),          // 18
             D("Gosma", "Slime gel", 2),                                         // 19
             D("Fibra", "Fiber", 1),                                             // 20
             D("Pena", "Feather", 1),                                            // 21
-            D("Carapaca", "Shell", 2),                                          // 22
+            D("Carapaça", "Shell", 2),                                          // 22
             Comida(D("Carne", "Meat", 3, Tipo.Consumivel), 15, 0),              // 23
-            Comida(D("Maca", "Apple", 2, Tipo.Consumivel), 12, 0),              // 24
-            Comida(D("Pocao", "Potion", 10, Tipo.Consumivel), 5, 2),            // 25
+            Comida(D("Maçã", "Apple", 2, Tipo.Consumivel), 12, 0),              // 24
+            Comida(D("Poção", "Potion", 10, Tipo.Consumivel), 5, 2),            // 25
             D("Osso", "Bone", 1),                                               // 26
             D("Areia", "Sand", 1),                                              // 27
             D("Vidro", "Glass", 4),                                             // 28
@@ -125,18 +125,18 @@ public static class Dados
             D("Couro", "Leather", 4),                                           // 32
             D("Corda", "Rope", 3),                                              // 33
             D("Garrafa", "Bottle", 3),                                          // 34
-            D("La", "Wool", 3),                                                 // 35
+            D("Lã", "Wool", 3),                                                 // 35
             D("Moeda", "Coin", 1),                                              // 36 goes to Inventario.Coin
             D("Gema", "Gem", 15),                                               // 37
             D("Martelo", "Hammer", 0),                                          // 38 icon of the craft button
-            Uso(D("Lanca", "Spear", 14, Tipo.Arma), 2, 3, 1),                   // 39
-            Uso(D("Pa", "Shovel", 8, Tipo.Ferramenta), 1, 2, 1.5f),             // 40
+            Uso(D("Lança", "Spear", 14, Tipo.Arma), 2, 3, 1),                   // 39
+            Uso(D("Pá", "Shovel", 8, Tipo.Ferramenta), 1, 2, 1.5f),             // 40
             Uso(D("Vara de pesca", "Fishing rod", 8, Tipo.Ferramenta), 1, 3, 1), // 41
             Comida(D("Sopa", "Soup", 9, Tipo.Consumivel), 35, 2),               // 42
             Comida(D("Cogumelo", "Mushroom", 2, Tipo.Consumivel), 6, 0),        // 43
             D("Semente", "Seed", 1),                                            // 44
-            D("Algodao", "Cotton", 2),                                          // 45
-            D("Perola", "Pearl", 10),                                           // 46
+            D("Algodão", "Cotton", 2),                                          // 45
+            D("Pérola", "Pearl", 10),                                           // 46
             Melhoria(D("Carteira", "Wallet", 0, Tipo.Equipamento), "Upgrade_Coin"), // 47
             Melhoria(D("Mochila", "Backpack", 0, Tipo.Equipamento), "Upgrade_Bag"), // 48
             D("Concha", "Seashell", 2),                                         // 49
@@ -236,7 +236,18 @@ public static class Dados
         return p;
     }
 
-    static BancoDados.Recursos[] Recursos(Transform p)
+    // A recipe's time as CraftBuild.Start would fill a 0: 8 s for items and food (made several at
+    // a time), 16 s for the rest. Set here because a job restored on load starts before Start.
+    static void Tempos(CraftBuild.Slots[] receitas, BancoDados.Drops[] itens)
+    {
+        foreach (CraftBuild.Slots r in receitas)
+        {
+            Tipo t = itens[r.Id].typeItem;
+            r.tempoCraft = t == Tipo.Item || t == Tipo.Consumivel ? 8 : 16;
+        }
+    }
+
+    static BancoDados.Recursos[] Recursos(Transform p, BancoDados.Drops[] itens)
     {
         nomesRecursos = new List<string[]>();
         // Workbench (10) and furnace (11) recipes; the bomb waits for skill 3, and skill 8 adds 4
@@ -259,6 +270,8 @@ public static class Dados
             Receita(14, 1, 2, 2),
             Receita(47, 1, 13, 1),
         };
+        Tempos(bancada, itens);
+        Tempos(fornalha, itens);
         AudioClip voz = Arte.Som("Som Aldeao");
 
         BancoDados.Recursos[] r =
@@ -266,18 +279,18 @@ public static class Dados
             R("Vazio", "Empty", 0, 0, null),                                                                    // 0 default sound
             Npc(R("Slime", "Slime", 5, 4, Prefabs.Slime("Slime", p), Q(19, 1, 3), Q(36, 1, 3, 60)), true),    // 1 spawned on new games
             R("Pedra", "Rock", 6, 2, Prefabs.Pedra("Pedra", p), Q(2, 2, 4)),                                    // 2
-            R("Arvore", "Tree", 5, 2, Prefabs.Arvore("Arvore", p), Q(1, 2, 5), Q(24, 1, 2, 30), Surge(16, 15)), // 3
+            R("Árvore", "Tree", 5, 2, Prefabs.Arvore("Árvore", p), Q(1, 2, 5), Q(24, 1, 2, 30), Surge(16, 15)), // 3
             R("Arbusto", "Bush", 3, 1, Prefabs.Arbusto("Arbusto", p), Q(5, 1, 3), Q(20, 1, 3), Q(7, 1, 2, 40), Surge(17, 20)), // 4
             R("Rocha de ferro", "Iron rock", 10, 4, Prefabs.Pedra("Rocha de ferro", p), Q(2, 1, 3), Q(3, 1, 3)), // 5
             R("Rocha de ouro", "Gold rock", 14, 6, Prefabs.Pedra("Rocha de ouro", p), Q(2, 1, 2), Q(4, 1, 3)),   // 6
             Construcao(R("Armadilha de peixe", "Fish trap", 6, 0, Prefabs.Armadilha("Armadilha de peixe", p, new ArmadilhaPeixe.Drops[] { Pesca(6, 1, 3, 80), Pesca(46, 1, 2, 20) }), Q(1, 5, 5)), true), // 7
-            Construcao(R("Plantacao", "Crop", 2, 1, Prefabs.Plantacao("Plantacao", p), Q(7, 1, 3))),            // 8
+            Construcao(R("Plantação", "Crop", 2, 1, Prefabs.Plantacao("Plantação", p), Q(7, 1, 3))),            // 8
             R("Pedregulho", "Boulder", 20, 8, Prefabs.Pedra("Pedregulho", p, 2), Q(2, 3, 6), Q(3, 1, 3), Q(4, 1, 2, 50), Surge(18, 25)), // 9
             Construcao(R("Bancada", "Workbench", 8, 0, Prefabs.Estacao("Bancada", p, 1, bancada, "Skill2"), Q(1, 10, 10))), // 10
             Construcao(R("Fornalha", "Furnace", 10, 0, Prefabs.Estacao("Fornalha", p, 2, fornalha, string.Empty), Q(2, 10, 10))), // 11
             Construcao(R("Mercado", "Market", 15, 0, Prefabs.Mercado("Mercado", p, new Mercado.Venda[] { Oferta(5), Oferta(15), Oferta(17) }), Q(1, 15, 15), Q(2, 10, 10))), // 12
             Construcao(R("Banco", "Bank", 15, 0, Prefabs.Banco("Banco", p), Q(13, 3, 3), Q(2, 10, 10))),       // 13
-            Construcao(R("Bau", "Chest", 5, 0, Prefabs.Bau("Bau", p), Q(1, 8, 8))),                             // 14
+            Construcao(R("Baú", "Chest", 5, 0, Prefabs.Bau("Baú", p), Q(1, 8, 8))),                             // 14
             Construcao(R("Broca", "Mining drill", 10, 0, Prefabs.Broca("Broca", p), Q(12, 3, 3), Q(2, 5, 5))),  // 15
             Npc(R("Galinha", "Chicken", 3, 2, Prefabs.Galinha("Galinha", p), Q(23, 1, 2), Q(21, 1, 3), Q(8, 1, 2, 30))), // 16
             Npc(R("Besouro", "Beetle", 2, 1, Prefabs.Inseto("Besouro", p), Q(22, 1, 2))),                      // 17
@@ -318,7 +331,7 @@ public static class Dados
         // Menu[35 + i] names category i.
         nomes = new string[][]
         {
-            new string[] { "Industria", "Industry" },
+            new string[] { "Indústria", "Industry" },
             new string[] { "Agricultura", "Farming" },
             new string[] { "Economia", "Economy" },
         };
@@ -337,13 +350,13 @@ public static class Dados
     static readonly Dictionary<int, string[]> habilidades = new Dictionary<int, string[]>
     {
         { 0, new string[] { "Arquitetura", "Libera o banco no menu Construir.", "Architecture", "Unlocks the bank in the Build menu." } },
-        { 1, new string[] { "Heranca", "Recebe 40 moedas.", "Inheritance", "Receive 40 coins." } },
-        { 2, new string[] { "Artesao", "A bancada trabalha 25% mais rapido.", "Artisan", "The workbench works 25% faster." } },
+        { 1, new string[] { "Herança", "Recebe 40 moedas.", "Inheritance", "Receive 40 coins." } },
+        { 2, new string[] { "Artesão", "A bancada trabalha 25% mais rápido.", "Artisan", "The workbench works 25% faster." } },
         { 3, new string[] { "Explosivos", "Libera a receita da bomba na bancada.", "Explosives", "Unlocks the bomb recipe at the workbench." } },
-        { 4, new string[] { "Lenhador", "Arvores dao 50% mais madeira.", "Lumberjack", "Trees give 50% more wood." } },
+        { 4, new string[] { "Lenhador", "Árvores dão 50% mais madeira.", "Lumberjack", "Trees give 50% more wood." } },
         { 8, new string[] { "Cunhagem", "A fornalha faz 4 moedas a mais.", "Minting", "The furnace makes 4 more coins." } },
-        { 11, new string[] { "Sabedoria", "Ganha 11% mais experiencia.", "Wisdom", "Gain 11% more experience." } },
-        { 17, new string[] { "Minerador", "Rochas dao 40% mais pedra e minerio.", "Miner", "Rocks give 40% more stone and ore." } },
+        { 11, new string[] { "Sabedoria", "Ganha 11% mais experiência.", "Wisdom", "Gain 11% more experience." } },
+        { 17, new string[] { "Minerador", "Rochas dão 40% mais pedra e minério.", "Miner", "Rocks give 40% more stone and ore." } },
         { 61, new string[] { "Gourmet", "Comida restaura 20% mais energia.", "Gourmet", "Food restores 20% more energy." } },
     };
 

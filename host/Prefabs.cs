@@ -173,8 +173,9 @@ public static class Prefabs
         GameObject anel = Imagem("Anel", pivo.transform, null);
         GameObject item = Imagem("Item", pivo.transform, null);
         item.transform.localScale = Vector3.one * 0.6f;
-        GameObject cont = Novo("Contador", g.transform);
-        cont.transform.localPosition = new Vector3(0.4f, 1.3f, -0.4f);
+        // Under the ring, so the count hides with it when the job ends.
+        GameObject cont = Novo("Contador", pivo.transform);
+        cont.transform.localPosition = new Vector3(0.4f, 0.1f, -1f);
         Texto(cont, cont.transform);
         pivo.SetActive(false);
         ProgressoCraft p = g.AddComponent<ProgressoCraft>();
@@ -188,6 +189,11 @@ public static class Prefabs
     public static GameObject Estacao(string nome, Transform pai, int lado, CraftBuild.Slots[] receitas, string habilidadeRapida)
     {
         GameObject g = Recurso(nome, pai, lado);
+        if (lado == 1)
+        {
+            // Cursor opens only stations that have CursorExtends.
+            g.AddComponent<CursorExtends>();
+        }
         ProgressoCraft p = Progresso(g);
         p.speedSkillUnlock = habilidadeRapida;
         p.speedSkillUnlockValue = 1;
@@ -212,15 +218,20 @@ public static class Prefabs
     public static GameObject Banco(string nome, Transform pai)
     {
         GameObject g = Recurso(nome, pai);
+        // Cursor lets the player interact only with objects that have CursorExtends.
+        g.AddComponent<CursorExtends>();
         // ProgressoCraft before Banking: its Start must see the bank before Banking.Start runs.
         Progresso(g);
-        g.AddComponent<Banking>().delayCraft = 30;
+        // Banking keeps its own delay: a coin every 5 seconds.
+        g.AddComponent<Banking>();
         return g;
     }
 
     public static GameObject Bau(string nome, Transform pai)
     {
         GameObject g = Recurso(nome, pai);
+        // Cursor opens only what has CursorExtends.
+        g.AddComponent<CursorExtends>();
         g.AddComponent<Bau>();
         return g;
     }
@@ -335,6 +346,7 @@ public static class Prefabs
         GameObject g = Criatura(nome, pai, out pivo, out img);
         CharacterAnimation a = Animacao(g, pivo, img, nome, 16);
         a.MultiSprit = true;
+        img.AddComponent<SpritOutline>().color = Color.yellow;
         GameObject balao = Imagem("Balao", g.transform, Arte.Sprite(nome + " balao"));
         balao.transform.localPosition = new Vector3(0, 1, 0.8f);
         NPCInteraction n = g.AddComponent<NPCInteraction>();

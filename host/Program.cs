@@ -494,16 +494,17 @@ public static class Programa
         string grupo = null;
         for (Transform a = t; a != null; a = a.parent)
         {
-            Match m = LadrilhoNome.Match(a.name);
-            if (grupo == null && m.Success)
-            {
-                grupo = a == t ? m.Groups[1].Value : m.Groups[1].Value + "/" + t.name;
-            }
+            // The chunk's own name (Chunk_AxB) is not a tile's: its price and selection parts list.
             if (a.GetComponent<GeradorSolo>() != null)
             {
                 Vector3 p = a.position;
                 chunk = a.name + " (" + F1(p.x) + "," + F1(p.z) + ")";
                 return grupo;
+            }
+            Match m = LadrilhoNome.Match(a.name);
+            if (grupo == null && m.Success)
+            {
+                grupo = a == t ? m.Groups[1].Value : m.Groups[1].Value + "/" + t.name;
             }
         }
         return null;

@@ -59,8 +59,8 @@ public class Cursor : MonoBehaviour
 
         ghostIcon.SetActive(CharacterController.idBuild > 0);
 
-        // The cursor moves with no menu open, in menu 3, or in menu 2 when no build is selected.
-        bool liberado = Hud.menuSelection < 0 || Hud.menuSelection == 3 || (Hud.menuSelection == 2 && CharacterController.idBuild <= 0) ? true : false;
+        // The cursor moves with no menu open, in menu 3, or in menu 2 while a build is being placed.
+        bool liberado = Hud.menuSelection < 0 || Hud.menuSelection == 3 || (Hud.menuSelection == 2 && CharacterController.idBuild > 0) ? true : false;
 
         if (liberado)
         {

@@ -78,10 +78,10 @@ public class Mercado : MonoBehaviour {
 			venda [mont].id = cont;
 			// Buy price is four times the sell value: an item worth 5 costs 20.
 			venda [mont].preco = bd.drops [cont].valor * 4;
-			// The timer resets only after it has run out, so a reroll happens once every 300 s.
-			if (reflexTime <= 0) {
-				reflexTime = 300;
-			}
+		}
+		// The timer resets after all the offers were rerolled, so they renew once every 300 s.
+		if (reflexTime <= 0) {
+			reflexTime = 300;
 		}
 	}
 

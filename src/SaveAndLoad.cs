@@ -278,6 +278,7 @@ public class SaveAndLoad : MonoBehaviour
         GeradorMapa.thisPrefab.GetComponent<GeradorMapa>().CreateMapa(true);
 
         PlayerPrefs.SetFloat(SlotSave + "Time", 0);
+        ControllerGame.timeInGame = 0;
 
         // The starting bag holds one item with ID 9 in slot 0; the loop below clears slots 1 to
         // 19.

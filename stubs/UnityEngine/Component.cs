@@ -26,6 +26,7 @@ namespace UnityEngine
             Type tipoTransform = Array.Find(components, t => typeof(Transform).IsAssignableFrom(t)) ?? typeof(Transform);
             transformInterno = (Transform)Anexar(tipoTransform);
             Registry.objetos.Add(this);
+            Registry.Mudou();
             foreach (Type t in components)
             {
                 if (t != tipoTransform)
@@ -182,6 +183,7 @@ namespace UnityEngine
             destruido = true;
             transformInterno.paiInterno?.filhos.Remove(transformInterno);
             Registry.objetos.Remove(this);
+            Registry.Mudou();
         }
     }
 

@@ -21,6 +21,9 @@ namespace UnityEngine
         static List<Record> building = new List<Record>();
         static Vector2 pressPoint = new Vector2(float.NaN, float.NaN);
         static bool clickTaken;
+        // Whether a button was drawn under the press point in the press frame: as in Unity, a press
+        // that no button took cannot click a button drawn there later.
+        static bool pressTaken;
 
         // What the last finished OnGUI pass drew, in drawing order.
         public static List<Record> Drawn = new List<Record>();
@@ -44,12 +47,17 @@ namespace UnityEngine
             if (Input.GetKeyDown(KeyCode.Mouse0))
             {
                 pressPoint = MouseGui();
+                pressTaken = false;
             }
         }
 
         internal static void EndFrame()
         {
             Drawn = building;
+            if (Input.GetKeyDown(KeyCode.Mouse0) && !pressTaken)
+            {
+                pressPoint = new Vector2(float.NaN, float.NaN);
+            }
         }
 
         public static void Box(Rect position, string text)
@@ -73,6 +81,7 @@ namespace UnityEngine
         public static bool Button(Rect position, string text)
         {
             Add("Button", position, text, null, color);
+            pressTaken |= Input.GetKeyDown(KeyCode.Mouse0) && Inside(position, pressPoint);
             if (clickTaken || !Input.GetKeyUp(KeyCode.Mouse0) || !Inside(position, MouseGui()) || !Inside(position, pressPoint))
             {
                 return false;

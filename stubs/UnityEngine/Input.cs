@@ -9,6 +9,8 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
         static HashSet<KeyCode> held = new HashSet<KeyCode>();
         static HashSet<KeyCode> previous = new HashSet<KeyCode>();
+        // The smoothed Horizontal and Vertical axes, as the default input manager keeps them.
+        static float horizontal, vertical;
 
         // Screen pixels, origin bottom left; the host moves it.
         public static Vector3 mousePosition { get; set; }
@@ -27,6 +29,19 @@ namespace UnityEngine
         internal static void BeginFrame()
         {
             held = new HashSet<KeyCode>(pressed);
+            horizontal = Suavizar(horizontal, Axis(KeyCode.D, KeyCode.RightArrow) - Axis(KeyCode.A, KeyCode.LeftArrow));
+            vertical = Suavizar(vertical, Axis(KeyCode.W, KeyCode.UpArrow) - Axis(KeyCode.S, KeyCode.DownArrow));
+        }
+
+        // Sensitivity and gravity 3 units a second; snap: a reversed key starts from 0.
+        static float Suavizar(float valor, float alvo)
+        {
+            if (alvo * valor < 0)
+            {
+                valor = 0;
+            }
+            float passo = 3f * Time.deltaTime;
+            return Math.Abs(alvo - valor) <= passo ? alvo : valor + Math.Sign(alvo - valor) * passo;
         }
 
         internal static void EndFrame()
@@ -49,15 +64,16 @@ namespace UnityEngine
             return !held.Contains(key) && previous.Contains(key);
         }
 
-        // Raw -1/0/1 from the keys; the scroll wheel has no source here and stays 0.
+        // Smoothed like Unity's: from the keys toward -1/0/1 over a third of a second; the scroll
+        // wheel has no source here and stays 0.
         public static float GetAxis(string axisName)
         {
             switch (axisName)
             {
                 case "Horizontal":
-                    return Axis(KeyCode.D, KeyCode.RightArrow) - Axis(KeyCode.A, KeyCode.LeftArrow);
+                    return horizontal;
                 case "Vertical":
-                    return Axis(KeyCode.W, KeyCode.UpArrow) - Axis(KeyCode.S, KeyCode.DownArrow);
+                    return vertical;
                 case "Mouse ScrollWheel":
                     return 0f;
             }

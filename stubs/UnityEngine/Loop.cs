@@ -25,6 +25,7 @@ namespace UnityEngine
                 }
             }
             Registry.objetos.Clear();
+            Registry.Mudou();
             destruir.Clear();
             SceneBuilder(n);
         }

@@ -137,10 +137,17 @@ namespace UnityEngine
     internal static class Registry
     {
         internal static readonly List<GameObject> objetos = new List<GameObject>();
+        static GameObject[] copia;
+
+        internal static void Mudou()
+        {
+            copia = null;
+        }
 
         internal static IEnumerable<GameObject> LiveObjects()
         {
-            foreach (GameObject g in objetos.ToArray())
+            copia = copia ?? objetos.ToArray();
+            foreach (GameObject g in copia)
             {
                 if (g && g.activeInHierarchy)
                 {
@@ -153,9 +160,9 @@ namespace UnityEngine
         {
             foreach (GameObject g in LiveObjects())
             {
-                foreach (Component c in g.componentes.ToArray())
+                for (int i = 0; i < g.componentes.Count; i++)
                 {
-                    if (c is T t && c)
+                    if (g.componentes[i] is T t && !t.destruido)
                     {
                         yield return t;
                     }

@@ -180,10 +180,19 @@ namespace UnityEngine
             return best <= maxDistance;
         }
 
+        // The last sweep of this frame: NPCMotion repeats the same one for every hit it reads.
+        static (Vector3, float, Vector3, float) ultimaVarredura;
+        static RaycastHit[] ultimosToques;
+
         // Every enabled collider the sphere touches where it starts or along its endless sweep; a zero
         // direction does not sweep.
         public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction)
         {
+            var chave = (origin, radius, direction, Time.tempo);
+            if (ultimosToques != null && chave.Equals(ultimaVarredura))
+            {
+                return ultimosToques;
+            }
             Vector3 d = Normalize(direction);
             List<RaycastHit> hits = new List<RaycastHit>();
             foreach (Collider c in Registry.Live<Collider>())
@@ -195,7 +204,8 @@ namespace UnityEngine
                     hits.Add(new RaycastHit { point = origin, transform = c.transform });
                 }
             }
-            return hits.ToArray();
+            ultimaVarredura = chave;
+            return ultimosToques = hits.ToArray();
         }
 
         // The shape of an enabled collider whose bounding sphere the swept sphere can reach, else null;
