@@ -62,11 +62,12 @@ public class Hud_Menu : MonoBehaviour {
 		GUI.skin = guiSkin;
 
 		// Copies the stored debug toggles into Configuration once per instance, and only when the
-		// Debug tab is enabled. A missing key reads as 0, which maps to false. Any stored value
-		// other than 0 or 1 would index outside b and throw.
+		// Debug tab is enabled. A missing key reads as 0, which maps to false, except Mod_God: the
+		// god mode just turned on stays on. Any stored value other than 0 or 1 would index outside
+		// b and throw.
 		if (!LoadDebug && Configuration.AbaGodMod) {
 			bool[] b = { false, true };
-			Configuration.GodMod = b[PlayerPrefs.GetInt("Mod_God")];
+			Configuration.GodMod = b[PlayerPrefs.GetInt("Mod_God", Configuration.GodMod ? 1 : 0)];
 			Configuration.AndarSobreAgua = b[PlayerPrefs.GetInt("Mod_AndaAgua")];
 			Configuration.ShowBoxDeBug = b[PlayerPrefs.GetInt("Mod_TourchBox")];
 

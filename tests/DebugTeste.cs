@@ -12,6 +12,9 @@ public class DebugTeste : Jogo
     {
         Depurar.NovoJogo();
         Assert.Contains("Debug Spawn", Executar("wait"));
+        // F12 turns god mode off and on again in game.
+        Assert.DoesNotContain("Debug Spawn", Executar("key F12"));
+        Assert.Contains("Debug Spawn", Executar("key F12"));
         string itens = Depurar.Aba("Itens");
         Assert.Contains("Madeira", itens);
         Assert.Contains("NPC", itens);
@@ -42,8 +45,7 @@ public class DebugTeste : Jogo
 /// "Debug Spawn" button.</summary>
 static class Depurar
 {
-    /// <summary>A new game, with god mode (twelve taps top right on the start screen, then F12) if
-    /// asked. The slimes that hunt the player are removed: they would end the longer tests.</summary>
+    /// <summary>A new game, with god mode (twelve taps top right on the start screen) if asked. The slimes that hunt the player are removed: they would end the longer tests.</summary>
     public static void NovoJogo(bool deus = true)
     {
         for (int i = 0; deus && i < 12; i++)
@@ -55,10 +57,6 @@ static class Depurar
         foreach (Slime s in Object.FindObjectsOfType<Slime>())
         {
             Object.Destroy(s.gameObject);
-        }
-        if (deus)
-        {
-            Programa.Executar("key F12");
         }
     }
 

@@ -87,19 +87,18 @@ public class OpcoesTeste : Jogo
     }
 
     [Fact]
-    public void AbaDebugGuardaOsInterruptoresEOGodModSegueOGuardado()
+    public void AbaDebugGuardaOsInterruptoresQueValemAoReabrir()
     {
         for (int i = 0; i < 12; i++)
         {
             Executar("click 1200 50");
         }
-        // Once the Debug tab is on, the stored toggles decide: none stored, god mode is off.
-        Assert.DoesNotContain("GodMod Ativo", Executar("wait"));
+        // The god mode just turned on stays on while no toggle is stored.
+        Assert.Contains("GodMod Ativo", Executar("wait"));
         Aba("Icone Engrenagem");
         string tela = Aba("Debug");
-        Assert.Equal(6, Regex.Matches(tela, @"\[botao\] Desligado").Count);
-        tela = Clicar(tela, "Desligado", 0);
-        // The fourth row, "Andar sobre agua", is now the third that reads "Desligado".
+        Assert.Equal(5, Regex.Matches(tela, @"\[botao\] Desligado").Count);
+        // The fourth row, "Andar sobre agua", is the third that reads "Desligado".
         Clicar(tela, "Desligado", 2);
         Assert.Equal((1, 1, 0), (PlayerPrefs.GetInt("Mod_God"), PlayerPrefs.GetInt("Mod_AndaAgua"), PlayerPrefs.GetInt("Mod_Free")));
         Assert.True(Configuration.AndarSobreAgua);
