@@ -15,22 +15,6 @@ public class ComercioTeste : Jogo
 
     static int[] Largados(int id) => Object.FindObjectsOfType<DropItem>().Where(d => d.IDDrop == id).Select(d => d.QuantidadeDrop).ToArray();
 
-    // A new game without slimes, with the given items picked up.
-    static void Comecar(params int[] idEQuantidade)
-    {
-        Executar("tap Novo Jogo");
-        Executar("wait 30");
-        foreach (Slime s in Object.FindObjectsOfType<Slime>())
-        {
-            Object.Destroy(s.gameObject);
-        }
-        for (int i = 0; i < idEQuantidade.Length; i += 2)
-        {
-            DropItem.New(idEQuantidade[i], idEQuantidade[i + 1], BancoDados.PlayerAtual.transform.position, 0, Vector3.zero);
-        }
-        Executar("wait 60");
-    }
-
     // Stands structure id, as the game does, on the free 2 x 2 ground nearest the player.
     static GameObject Erguer(int id)
     {
@@ -71,7 +55,7 @@ public class ComercioTeste : Jogo
     [Fact]
     public void EstacaoMostraReceitasQuantidadeEFazOProdutoPorUnidade()
     {
-        Comecar(1, 10);
+        NovoJogo(1, 10);
         GameObject bancada = Erguer(10);
         string receitas = Abrir(bancada);
         Assert.Contains("[botao] Tábua {Item Tábua}", receitas);
@@ -100,7 +84,7 @@ public class ComercioTeste : Jogo
     [Fact]
     public void NovoTrabalhoSubstituiOQueCorreSemDevolver()
     {
-        Comecar(1, 10, 7, 3);
+        NovoJogo(1, 10, 7, 3);
         CraftBuild bancada = Erguer(10).GetComponent<CraftBuild>();
         bancada.crafting(0, 3);
         bancada.crafting(3, 1);
@@ -115,7 +99,7 @@ public class ComercioTeste : Jogo
     [Fact]
     public void Habilidade8DaQuatroMoedasAMaisNaFornalha()
     {
-        Comecar(4, 2);
+        NovoJogo(4, 2);
         CraftBuild fornalha = Erguer(11).GetComponent<CraftBuild>();
         fornalha.crafting(2, 1);
         Executar("wait 250");
@@ -129,7 +113,7 @@ public class ComercioTeste : Jogo
     [Fact]
     public void MercadoAoLadoDaBolsaCompraEVendeArrastando()
     {
-        Comecar(36, 30, 2, 7);
+        NovoJogo(36, 30, 2, 7);
         string mercado = Abrir(Erguer(12));
         Assert.Equal(1, Hud.menuSelection);
         Assert.Contains("[texto] x7", mercado);
@@ -150,7 +134,7 @@ public class ComercioTeste : Jogo
     [Fact]
     public void ItemNoDropNaoSeVendeEArrastoCurtoNaoVende()
     {
-        Comecar(2, 7);
+        NovoJogo(2, 7);
         Abrir(Erguer(12));
         Executar("drag 185 192 800 300 150");
         Executar("drag 269 192 800 300 20");
@@ -162,7 +146,7 @@ public class ComercioTeste : Jogo
     [Fact]
     public void AsTresOfertasSeRenovamACada300Segundos()
     {
-        Comecar();
+        NovoJogo();
         Mercado mercado = Erguer(12).GetComponent<Mercado>();
         int[] antes = mercado.venda.Select(v => v.id).ToArray();
         mercado.reflexTime = 0.01f;

@@ -16,18 +16,7 @@ public class ConstruirTeste : Jogo
     // A new game with the given items picked up, the build menu open on a structure of the first category.
     static string Abrir(string estrutura, params int[] idEQuantidade)
     {
-        Executar("tap Novo Jogo");
-        Executar("wait 30");
-        // No slime to stand in the way of the cursor.
-        foreach (Slime s in Object.FindObjectsOfType<Slime>())
-        {
-            Object.Destroy(s.gameObject);
-        }
-        for (int i = 0; i < idEQuantidade.Length; i += 2)
-        {
-            DropItem.New(idEQuantidade[i], idEQuantidade[i + 1], BancoDados.PlayerAtual.transform.position, 0, Vector3.zero);
-        }
-        Executar("wait 60");
+        NovoJogo(idEQuantidade);
         Executar("key Escape");
         Executar("key C");
         Executar("wait 30");

@@ -10,14 +10,7 @@ public class CriaturasTeste : Jogo
     void Jogar()
     {
         PlayerPrefs.SetInt("Joystick", 1);
-        Executar("tap Novo Jogo");
-        Executar("wait 30");
-        jogador = BancoDados.PlayerAtual;
-        // The island's slimes go, so nothing hurts the player unasked.
-        foreach (Slime slime in Object.FindObjectsOfType<Slime>())
-        {
-            Object.Destroy(slime.gameObject);
-        }
+        jogador = NovoJogo();
     }
 
     // Puts resource id on the island as the game does (the centre chunk's SpawnPrefab), beside the player.
@@ -111,6 +104,12 @@ public class CriaturasTeste : Jogo
     public void CriaturaFogeDeJogadorQueGolpeiaPerto()
     {
         Jogar();
+        // Nothing on the island to stand in the chicken's way.
+        foreach (Resource r in Object.FindObjectsOfType<Resource>())
+        {
+            Object.Destroy(r.gameObject);
+        }
+        Executar("wait");
         Vector3 lado = LadoComChao();
         GameObject perto = Por(16, lado.x, lado.z), longe = Por(16, -lado.x * 4, -lado.z * 4);
         Vector3 antes = longe.transform.position;

@@ -52,12 +52,7 @@ static class Depurar
         {
             Programa.Executar("click 1100 50");
         }
-        Programa.Executar("tap Novo Jogo");
-        Programa.Executar("wait 30");
-        foreach (Slime s in Object.FindObjectsOfType<Slime>())
-        {
-            Object.Destroy(s.gameObject);
-        }
+        Jogo.NovoJogo();
     }
 
     /// <summary>Opens the console if needed and then one of its tabs.</summary>

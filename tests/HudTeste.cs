@@ -10,7 +10,7 @@ public class HudTeste : Jogo
 
     static CharacterController Controle => Jogador.GetComponent<CharacterController>();
 
-    static string NovoJogo()
+    static string Comecar()
     {
         Executar("tap Novo Jogo");
         string tela = Executar("wait 40");
@@ -31,7 +31,7 @@ public class HudTeste : Jogo
     [Fact]
     public void HudMostraVidaEnergiaHotbarAbasEXpEAsTeclasTrocamOMenu()
     {
-        NovoJogo();
+        Comecar();
         Controle.EnergiaAtual = 50;
         Executar("wait");
         string tela = Executar("screen");
@@ -65,7 +65,7 @@ public class HudTeste : Jogo
     [Fact]
     public void SubirDeNivelMostraONivelEOsPontosDeHabilidade()
     {
-        Assert.DoesNotContain("Pontos de habilidade", NovoJogo());
+        Assert.DoesNotContain("Pontos de habilidade", Comecar());
         XPPlayer.GetXP(100);
         string tela = Executar("wait");
         Assert.Contains("NÍVEL 2 [20/96]", tela);
@@ -109,7 +109,7 @@ public class HudTeste : Jogo
     [Fact]
     public void OSlimeTiraOUltimoCoracaoEAMorteVoltaAoInicio()
     {
-        NovoJogo();
+        Comecar();
         Controle.vidaAtual = 1;
         Slime slime = Object.FindObjectsOfType<Slime>()[0];
         slime.transform.position = Jogador.transform.position;
@@ -126,7 +126,7 @@ public class HudTeste : Jogo
     [Fact]
     public void EnergiaAbaixoDeZeroCustaUmCoracaoEVoltaA25()
     {
-        NovoJogo();
+        Comecar();
         Controle.EnergiaAtual = -1;
         Executar("wait");
         Assert.Equal((2, 25f), (Controle.vidaAtual, Controle.EnergiaAtual));

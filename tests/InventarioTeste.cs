@@ -29,7 +29,7 @@ public class InventarioTeste : Jogo
     [Fact]
     public void DropsPertoDoJogadorOuDoCursorEntramEmpilhadosComMoedasEMelhoria()
     {
-        GameObject p = JogadorTeste.NovoJogo();
+        GameObject p = NovoJogo();
         Inventario inv = Dar(5, 2, 5, 3, 36, 4, 48, 1);
         Assert.Equal(5, inv.itens[Slot(inv, 5)].Quantidade);
         Assert.Equal(4, inv.Coin);
@@ -63,7 +63,7 @@ public class InventarioTeste : Jogo
     [Fact]
     public void BolsaCheiaDevolveOItemAoChao()
     {
-        JogadorTeste.NovoJogo();
+        NovoJogo();
         Inventario inv = BancoDados.PlayerAtual.GetComponent<Inventario>();
         for (int i = 1; i < inv.IventarioTamanho; i++)
         {
@@ -80,7 +80,7 @@ public class InventarioTeste : Jogo
     [Fact]
     public void TeclasEBotoesDaBarraEscolhemOItemEFerramentasArmasEComidaAPreenchem()
     {
-        JogadorTeste.NovoJogo();
+        NovoJogo();
         CharacterController cc = BancoDados.PlayerAtual.GetComponent<CharacterController>();
         Inventario inv = Dar(1, 4, 10, 1, 5, 2);
         // The pickaxe, the sword and the berries take the first keys; the wood does not.
@@ -105,7 +105,7 @@ public class InventarioTeste : Jogo
     [Fact]
     public void ComerRestauraVidaEEnergiaEGastaUm()
     {
-        JogadorTeste.NovoJogo();
+        NovoJogo();
         CharacterController cc = BancoDados.PlayerAtual.GetComponent<CharacterController>();
         Inventario inv = Dar(6, 2);
         cc.EnergiaAtual = 50;
@@ -126,7 +126,7 @@ public class InventarioTeste : Jogo
     [Fact]
     public void BolsaMostraGradeInfoMoedasTrocaPorArrastoESoltaForaNoChao()
     {
-        JogadorTeste.NovoJogo();
+        NovoJogo();
         Inventario inv = Dar(6, 2, 36, 7);
         Executar("tap Icone Inventario");
         Assert.Equal(1, Hud.menuSelection);

@@ -4,19 +4,6 @@ using Xunit;
 /// <summary>Playing on the island: moving, the cursor, harvesting and the bomb (jobs 7, 8, 9, 13).</summary>
 public class JogadorTeste : Jogo
 {
-    /// <summary>A new game without the slimes, which would hunt the player.</summary>
-    internal static GameObject NovoJogo()
-    {
-        Executar("tap Novo Jogo");
-        Executar("wait 30");
-        foreach (Slime s in Object.FindObjectsOfType<Slime>())
-        {
-            Object.Destroy(s.gameObject);
-        }
-        Executar("wait");
-        return BancoDados.PlayerAtual;
-    }
-
     /// <summary>Control mode 1 (keyboard and mouse), chosen in the options as a player does.</summary>
     internal static void ModoTeclado()
     {

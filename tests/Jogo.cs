@@ -43,10 +43,30 @@ public abstract class Jogo : IDisposable
             par.Key.SetValue(null, par.Value is Array a ? a.Clone() : par.Value);
         }
         Debug.Errors.Clear();
+        // The same island and the same chances on every run.
+        UnityEngine.Random.InitState(1);
         Programa.Iniciar();
     }
 
-    protected static string Executar(string linha)
+    /// <summary>A new game whose slimes are gone (they would hunt the player through the longer
+    /// tests), with the items given as id and amount pairs dropped at the player and picked up.</summary>
+    internal static GameObject NovoJogo(params int[] idEQuantidade)
+    {
+        Executar("tap Novo Jogo");
+        Executar("wait 30");
+        foreach (Slime s in UnityEngine.Object.FindObjectsOfType<Slime>())
+        {
+            UnityEngine.Object.Destroy(s.gameObject);
+        }
+        for (int i = 0; i < idEQuantidade.Length; i += 2)
+        {
+            DropItem.New(idEQuantidade[i], idEQuantidade[i + 1], BancoDados.PlayerAtual.transform.position, 0, Vector3.zero);
+        }
+        Executar(idEQuantidade.Length > 0 ? "wait 60" : "wait");
+        return BancoDados.PlayerAtual;
+    }
+
+    internal static string Executar(string linha)
     {
         return Programa.Executar(linha);
     }

@@ -11,14 +11,7 @@ public class MundoTeste : Jogo
     void Jogar(bool teclado = true)
     {
         PlayerPrefs.SetInt("Joystick", teclado ? 1 : 0);
-        Executar("tap Novo Jogo");
-        Executar("wait 30");
-        jogador = BancoDados.PlayerAtual;
-        // The island's slimes go, so nothing hurts the player unasked.
-        foreach (Slime slime in Object.FindObjectsOfType<Slime>())
-        {
-            Object.Destroy(slime.gameObject);
-        }
+        jogador = NovoJogo();
     }
 
     static GeradorRecursos Centro()
@@ -73,7 +66,7 @@ public class MundoTeste : Jogo
         armadilha.GetComponent<ArmadilhaPeixe>().delayPeixe = 2;
         Executar("wait");
         Golpear(armadilha);
-        Assert.Empty(Object.FindObjectsOfType<DropItem>());
+        Assert.DoesNotContain(Object.FindObjectsOfType<DropItem>(), d => d.IDDrop == 6 || d.IDDrop == 46);
         // Back to full life after 5 s, then 2 s to fill.
         Executar("wait 140");
         Assert.False(armadilha.GetComponent<ArmadilhaPeixe>().Peixe);

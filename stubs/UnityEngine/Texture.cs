@@ -137,12 +137,6 @@ namespace UnityEngine
             floats.TryGetValue(property, out float value);
             return value;
         }
-
-        public Color GetColor(string property)
-        {
-            colors.TryGetValue(property, out Color value);
-            return value;
-        }
     }
 
     /// <summary>A named placeholder: nothing is rendered.</summary>
