@@ -59,6 +59,10 @@ public class InicioTeste : Jogo
         Assert.InRange(Object.FindObjectsOfType<Slime>().Length, 2, 3);
         Assert.Equal(5, PlayerPrefs.GetInt("Save0_MapSize"));
         Assert.Contains("NÍVEL 1", Executar("wait"));
+        string mundo = Executar("world");
+        Assert.Contains("Player/Sprite", mundo);
+        Assert.Contains("Slime", mundo);
+        Assert.Contains(mundo.Split('\n'), linha => linha.Contains("(Clone)") && !linha.Contains("Slime"));
     }
 
     // What a load must bring back: the player, the resources and structures with their state, the drops.

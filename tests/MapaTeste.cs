@@ -14,17 +14,6 @@ public class MapaTeste : Jogo
     }
 
     [Fact]
-    public void NovoJogoMostraJogadorNaIlhaComRecursosESlimes()
-    {
-        Centro();
-        string mundo = Executar("world");
-        Assert.Contains("Player", mundo);
-        Assert.Contains("Slime", mundo);
-        Assert.Contains(mundo.Split('\n'), linha => linha.Contains("(Clone)") && !linha.Contains("Slime"));
-        Assert.Contains("NÍVEL 1", Executar("wait"));
-    }
-
-    [Fact]
     public void TerrenoDoChunkVemDaCelulaDaIlhaGuardada()
     {
         GameObject centro = Centro();
@@ -103,45 +92,6 @@ public class MapaTeste : Jogo
         grid.construction(false, false);
         Assert.True(grid.ConstruirPod[(int)celula.y, N - 1 - (int)celula.x]);
         Assert.Null(gerador.GBItens[(int)celula.x, (int)celula.y]);
-    }
-
-    [Fact]
-    public void ChunkSalvoVoltaComOsMesmosObjetosEVidas()
-    {
-        GameObject centro = Centro();
-        GeradorRecursos gerador = centro.GetComponent<GeradorRecursos>();
-        foreach (GameObject item in gerador.GBItens)
-        {
-            if (item)
-            {
-                item.GetComponent<Resource>().VidaAtual = 1;
-                break;
-            }
-        }
-        SaveAndLoad.SaveAll();
-        string antes = Celulas(gerador);
-
-        Programa.Iniciar();
-        Executar("tap Nível 1");
-        Executar("wait 2");
-        GameObject carregado = GeradorMapa.AreaConstruction[GeradorMapa.MapScale / 2, GeradorMapa.MapScale / 2];
-        Assert.True(carregado && carregado != centro);
-        Assert.Equal(antes, Celulas(carregado.GetComponent<GeradorRecursos>()));
-    }
-
-    static string Celulas(GeradorRecursos gerador)
-    {
-        string texto = "";
-        for (int linha = 0; linha < N; linha++)
-        {
-            for (int coluna = 0; coluna < N; coluna++)
-            {
-                Resource r = gerador.GBItens[linha, coluna] ? gerador.GBItens[linha, coluna].GetComponent<Resource>() : null;
-                texto += r ? r.IDResource + ":" + r.VidaAtual + " " : ". ";
-            }
-            texto += "\n";
-        }
-        return texto;
     }
 
     [Fact]
