@@ -427,9 +427,9 @@ public class CraftBuild : MonoBehaviour
                     }
                 }
 
-                // Saves how many recipe entries this pass went through, not counting trailing
-                // skips, so the next frame can size the grid.
-                CraftAba = v - summyWidth;
+                // On frames that draw the recipes, saves how many recipe entries this pass went
+                // through, not counting trailing skips, so the next frame can size the grid.
+                if (!isCrafting) { CraftAba = v - summyWidth; }
             }
             { //-- Exit
                 GUI.color = Colors[1];

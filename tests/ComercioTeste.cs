@@ -73,12 +73,19 @@ public class ComercioTeste : Jogo
         string mundo = Executar("world");
         Assert.Contains("Bancada(Clone)/Anel", mundo);
         Assert.Contains(mundo.Split('\n'), l => l.StartsWith("Bancada(Clone)/Texto") && l.EndsWith("texto \"2\""));
+        // Opened again while the job runs, it shows the job; once the job ends, the recipes again.
+        Assert.Contains("[botao] Cancelar", Abrir(bancada));
         Executar("wait 250");
         Assert.Equal(1, progresso.quantidadeBuild);
         Assert.Equal(1, Largados(15).Length + Tem(15));
         Executar("wait 250");
         Assert.Equal(2, Largados(15).Sum() + Tem(15));
         Assert.DoesNotContain("Bancada(Clone)/", Executar("world").Replace("Bancada(Clone)/Sprite", "").Replace("Bancada(Clone)/Fumaca", ""));
+        Executar("tap Tábua");
+        Executar("wait 30");
+        Executar("tap Fazer");
+        Assert.Equal(1, progresso.quantidadeBuild);
+        Assert.Equal(4, Tem(1));
     }
 
     [Fact]
