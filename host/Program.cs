@@ -9,7 +9,8 @@ using UnityEngine.UI;
 /// <summary>
 /// The start: builds scene 0, runs a frame, then turns the lines of standard input into input and
 /// frames until "quit", the end of input or Application.Quit. After every command it prints the
-/// texts and buttons the last frame drew. Positions are GUI pixels, origin top left.
+/// texts and buttons the last frame drew and the clips played since the last command. Positions
+/// are GUI pixels, origin top left.
 /// </summary>
 public static class Programa
 {
@@ -20,7 +21,7 @@ public static class Programa
     {
         Console.OutputEncoding = Encoding.UTF8;
         Iniciar();
-        Console.Write(Resumo());
+        Console.Write(Resumo() + Sons());
         string linha;
         while (!EngineLoop.Quit && (linha = Console.ReadLine()) != null)
         {
@@ -34,7 +35,7 @@ public static class Programa
                 continue;
             }
             Console.WriteLine("> " + linha);
-            Console.Write(Executar(linha));
+            Console.Write(Executar(linha) + Sons());
         }
         if (EngineLoop.Quit)
         {
@@ -70,6 +71,18 @@ public static class Programa
         return saida.ToString();
     }
 
+    /// <summary>The clips played since the last call, one line each; the list is cleared.</summary>
+    static string Sons()
+    {
+        StringBuilder sb = new StringBuilder();
+        foreach (string som in AudioSource.Played)
+        {
+            sb.Append("[som] ").Append(som).Append('\n');
+        }
+        AudioSource.Played.Clear();
+        return sb.ToString();
+    }
+
     /// <summary>The buttons and texts of the last frame, as printed after each command.</summary>
     public static string Resumo()
     {
@@ -98,16 +111,21 @@ public static class Programa
                 return true;
             case "key":
             {
-                if (p.Length < 2 || !Enum.TryParse(p[1], true, out KeyCode key))
-                {
-                    throw new FormatException("tecla desconhecida: " + (p.Length > 1 ? p[1] : ""));
-                }
+                KeyCode key = Tecla(p);
                 Input.Press(key);
                 Frames(p.Length > 2 ? Int(p[2]) : 1);
                 Input.Release(key);
                 Frames(1);
                 return true;
             }
+            case "hold":
+                Input.Press(Tecla(p));
+                Frames(1);
+                return true;
+            case "release":
+                Input.Release(Tecla(p));
+                Frames(1);
+                return true;
             case "mouse":
                 Mouse(Num(p, 1), Num(p, 2));
                 Frames(1);
@@ -150,7 +168,16 @@ public static class Programa
                 Mundo();
                 return false;
         }
-        throw new FormatException("comando desconhecido: " + p[0] + " (wait, key, mouse, click, tap, drag, screen, world, quit)");
+        throw new FormatException("comando desconhecido: " + p[0] + " (wait, key, hold, release, mouse, click, tap, drag, screen, world, quit)");
+    }
+
+    static KeyCode Tecla(string[] p)
+    {
+        if (p.Length < 2 || !Enum.TryParse(p[1], true, out KeyCode key))
+        {
+            throw new FormatException("tecla desconhecida: " + (p.Length > 1 ? p[1] : ""));
+        }
+        return key;
     }
 
     static void Frames(int n)
@@ -363,7 +390,7 @@ public static class Programa
         }
     }
 
-    /// <summary>Everything the last frame drew, in drawing order, and the touch controls shown.</summary>
+    /// <summary>Everything the last frame drew, in drawing order, the touch controls shown and the mixer's volumes.</summary>
     static void Tela()
     {
         foreach (Item it in Itens(GUI.Drawn))
@@ -400,6 +427,14 @@ public static class Programa
                     Rect rect = new Rect(rt.position.x - rt.sizeDelta.x / 2f, Screen.height - rt.position.y - rt.sizeDelta.y / 2f, rt.sizeDelta.x, rt.sizeDelta.y);
                     Escrever("controle " + i + " " + c.name + " @ " + R(rect));
                 }
+            }
+        }
+        // The mixer's exposed volumes (dB), as the sound options set them.
+        foreach (string nome in new[] { "game", "music" })
+        {
+            if (Sounds.masterMixer != null && Sounds.masterMixer.GetFloat(nome, out float db))
+            {
+                Escrever("mixer " + nome + " " + F(db) + " dB");
             }
         }
     }
@@ -455,7 +490,7 @@ public static class Programa
             SpriteRenderer sr = obj.GetComponent<SpriteRenderer>();
             if (sr != null && sr.sprite != null)
             {
-                sb.Append(" sprite ").Append(sr.sprite.name);
+                sb.Append(" sprite ").Append(sr.sprite.name).Append(' ').Append(Cor(sr.color));
             }
             TextMesh tm = obj.GetComponent<TextMesh>();
             if (tm != null)
