@@ -270,7 +270,7 @@ public static class Prefabs
     static NPCMotion Passos(GameObject g)
     {
         NPCMotion m = g.AddComponent<NPCMotion>();
-        m.Velocidade = 0.03f;
+        m.Velocidade = 0.9f;
         m.distanceCheck = 0.3f;
         m.FugirPlayer = true;
         return m;
@@ -384,7 +384,7 @@ public static class Prefabs
         s.radius = 0.3f;
         g.AddComponent<Rigidbody>();
         CharacterController cc = g.AddComponent<CharacterController>();
-        cc.Velocidade = 0.1f;
+        cc.Velocidade = 3f;
         cc.DebugMotion = seta;
         cc.ToolPosition = mao;
         cc.toolSprit = ferramenta;

@@ -42,7 +42,7 @@ public class Bomba : MonoBehaviour
     {
         // A sphere cast over zero length returns colliders inside the radius; they are hit only
         // once, at detonation.
-        RaycastHit[] hits = Physics.SphereCastAll(transform.position, areaExplosion, Vector3.up);
+        RaycastHit[] hits = Physics.SphereCastAll(transform.position, areaExplosion, Vector3.up, 0);
         for (int cont = 0; cont < hits.Length; cont++)
         {
             GameObject Atual = hits[cont].transform.gameObject;

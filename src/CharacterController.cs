@@ -96,10 +96,10 @@ public class CharacterController : MonoBehaviour
 
         if (interfaceInteraction)
         {
-            // The open interface closes on Escape, when the HUD leaves menu 6, or when the player
-            // walks more than 5 units away from it.
+            // The open interface closes on Escape, when the HUD leaves its menu (1 for a market, 6
+            // otherwise), or when the player walks more than 5 units away from it.
             if (Input.GetKeyDown(KeyCode.Escape)
-                || Hud.menuSelection != 6 || Vector3.Distance(interfaceInteraction.transform.position, transform.position) > 5f)
+                || Hud.menuSelection != (interfaceInteraction.GetComponent<Mercado>() ? 1 : 6) || Vector3.Distance(interfaceInteraction.transform.position, transform.position) > 5f)
             {
                 Interaction(null);
             }
@@ -560,7 +560,8 @@ public class CharacterController : MonoBehaviour
 
     /// <summary>
     /// Each axis is checked separately, so blocked motion slides along walls. A ground ray 0.1
-    /// ahead must hit something, and a short side ray must be clear or hit only a Resource.
+    /// ahead must hit something, and a short side ray must be clear or hit something that is not a
+    /// Resource.
     /// </summary>
     void checkMotion()
     {
@@ -626,7 +627,7 @@ public class CharacterController : MonoBehaviour
             my = mx = true;
         }
 
-        transform.position += new Vector3(mx == false ? 0 : Motion.x * VelocidadeAtual, 0, my == false ? 0 : Motion.y * VelocidadeAtual);
+        transform.position += new Vector3(mx == false ? 0 : Motion.x * VelocidadeAtual, 0, my == false ? 0 : Motion.y * VelocidadeAtual) * Time.deltaTime;
     }
 
     [HideInInspector]

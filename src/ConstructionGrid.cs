@@ -14,6 +14,12 @@ public class ConstructionGrid : MonoBehaviour
     public void construction(bool agua, bool showSprit)
     {
         GridShow.SetActive(showSprit);
+        // The sprite and texture of the last call are released before new ones are made.
+        if (resultado)
+        {
+            Destroy(resultado.texture);
+            Destroy(resultado);
+        }
         Texture2D skin = new Texture2D(GeradorMapa.UVScale + 2, GeradorMapa.UVScale + 2);
         for (int i = 0; i < skin.height; i++)
         {

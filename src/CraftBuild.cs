@@ -140,9 +140,8 @@ public class CraftBuild : MonoBehaviour
             // Recipes are laid out in 1 to 3 columns: up to 6 recipes use 1, up to 12 use 2, and
             // more use 3.
             int LineAbas = CraftAba <= countSlots ? 1 : CraftAba <= countSlots * 2 ? 2 : 3;
-            // Rows are the rounded quotient. For example, 7 recipes in 2 columns give (int)(3 +
-            // 0.5) = 3 rows.
-            int lineNOW = (int)(CraftAba / LineAbas + 0.5f);
+            // Rows are the quotient rounded up. For example, 7 recipes in 2 columns give 4 rows.
+            int lineNOW = (CraftAba + LineAbas - 1) / LineAbas;
             float widthMargin = LineAbas <= 1 ? 0 : 25 * ScaleGUI * LineAbas;
             Vector2 position = new Vector2(Screen.width / 2 - 28 * ScaleGUI / 2 - animationMotion, 5 * ScaleGUI + 13 * ScaleGUI);
             { //-- Main   

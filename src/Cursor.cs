@@ -224,7 +224,7 @@ public class Cursor : MonoBehaviour
 				// Buying ground resizes the cursor to the map UV scale, with sprites at a third of
 				// that.
 				scaleCursor = GeradorMapa.UVScale;
-				spriteScale = (GeradorMapa.UVScale/ 3);
+				spriteScale = (GeradorMapa.UVScale/ 3f);
 
 					Rcast.transform.GetComponent<GeradorSolo>().Buy();
 				}

@@ -20,9 +20,8 @@ public class CursorExtends : MonoBehaviour
         }
         else
         {
-            // Centres a multi-tile object on its tiles; the integer division makes scale 3 shift
-            // by 0.5, like scale 2.
-            transform.position += new Vector3(ScaleExtends / 2 - 0.5f, 0,  -ScaleExtends / 2 + 0.5f);
+            // Centres a multi-tile object on its tiles: scale 2 shifts by 0.5, scale 3 by 1.
+            transform.position += new Vector3(ScaleExtends / 2f - 0.5f, 0,  -ScaleExtends / 2f + 0.5f);
         }
     }
 }

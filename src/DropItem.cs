@@ -46,6 +46,11 @@ public class DropItem : MonoBehaviour {
 	}
 
 	void Update(){
+		// A drop whose merge target was taken first is already counted in that target.
+		if (Destino==null && !ReferenceEquals(Destino, null)) {
+			Destroy (gameObject);
+			return;
+		}
 		//status
 		if (Destino==null) {
 			if (fadeEffect>0) {

@@ -67,7 +67,7 @@ public class HitAnimation : MonoBehaviour {
         {
             GameObject[] SprisHit = GetComponent<Resource>().SpritColor;
 
-            if(PrefabSprite.GetComponent<SpriteRenderer>() && GetComponent<CraftBuild>())
+            if(GetComponent<CraftBuild>() && PrefabSprite.GetComponent<SpriteRenderer>())
             {
                 SprisHit = new GameObject[] { PrefabSprite };
             }

@@ -21,8 +21,8 @@ public class Hud : MonoBehaviour
 		new Color32(150, 150, 255, 255),
 		new Color32(000, 128, 255, 255),
 		new Color32(208, 135, 096, 255),
-		new Color( 138, 147, 186),
-		new Color(192, 68, 198, 255)
+		new Color32( 138, 147, 186, 255),
+		new Color32(192, 68, 198, 255)
 	};
 	
 	public Sprite[] VidaIcon;

@@ -120,8 +120,9 @@ public class Hud_Inventario : MonoBehaviour
 					if (Input.GetKeyUp(KeyCode.Mouse0) && this.mousePressTime > 0.25f && !Cursor.testBox(new Rect(vector2.x + (num + num2) * (float)k, vector2.y + (num + num2) * (float)j, num, num), TextAnchor.UpperLeft, false))
 					{
 						// Releasing a drag over another cell swaps the ID and quantity of both
-						// slots. Releasing over the same cell only clears the selection.
-						if (this.BagSelection != i)
+						// slots. Releasing over the same cell, or with no cell picked, only clears
+						// the selection.
+						if (this.BagSelection != i && this.BagSelection >= 0)
 						{
 							Inventario component = BancoDados.PlayerAtual.GetComponent<Inventario>();
 							int id = component.itens[i].ID;

@@ -340,7 +340,7 @@ public class Hud_Skills : MonoBehaviour
                             atualSelection = -1;
                             // Neighbours that have not grown past half are reset to 0 so newly
                             // shown slots replay their grow animation.
-                            if ((int)positionSelection.x - 1 > 0 && animationBoxInd[(int)positionSelection.x - 1, (int)positionSelection.y] < 0.5f)
+                            if ((int)positionSelection.x - 1 >= 0 && animationBoxInd[(int)positionSelection.x - 1, (int)positionSelection.y] < 0.5f)
                             {
                                 animationBoxInd[(int)positionSelection.x - 1, (int)positionSelection.y] = 0;
                             }
@@ -348,7 +348,7 @@ public class Hud_Skills : MonoBehaviour
                             {
                                 animationBoxInd[(int)positionSelection.x, (int)positionSelection.y + 1] = 0;
                             }
-                            if ((int)positionSelection.y - 1 > 0 && animationBoxInd[(int)positionSelection.x, (int)positionSelection.y - 1] < 0.5f)
+                            if ((int)positionSelection.y - 1 >= 0 && animationBoxInd[(int)positionSelection.x, (int)positionSelection.y - 1] < 0.5f)
                             {
                                 animationBoxInd[(int)positionSelection.x, (int)positionSelection.y - 1] = 0;
                             }

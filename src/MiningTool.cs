@@ -31,13 +31,13 @@ public class MiningTool : MonoBehaviour {
 
 	void aplicHit(){
 		RaycastHit[] Colisoes = Physics.SphereCastAll (CenterPrefab.transform.position, (float)SphereScale, Vector3.up);
-		// Tries one random hit; an empty hit list makes this index invalid.
+		// Tries one random hit; with an empty hit list the tries are skipped and the scan finds nothing.
 		int rand = Random.Range (0, Colisoes.Length);
 		int cont = 0;
 		bool fim = true;
 		// The same random collider is retested up to 50 times; if it is not valid, a linear scan
 		// follows.
-		for ( ; cont < 50 && fim!=false; cont++) {
+		for ( ; cont < 50 && fim!=false && Colisoes.Length > 0; cont++) {
 			GameObject AtualPrefab = Colisoes [rand].transform.gameObject;
 			fim = testPrefab (AtualPrefab);
 		}

@@ -1,8 +1,8 @@
 using UnityEngine;
 /// <summary>
-/// Moves a villager one step per frame along Motion, on the XZ plane, where Motion.x maps to world
-/// X and Motion.y to world Z. While DelayMotion is positive the last direction is kept, otherwise
-/// the villager stands still.
+/// Moves a villager VelocidadeAtual units a second along Motion, on the XZ plane, where Motion.x
+/// maps to world X and Motion.y to world Z. While DelayMotion is positive the last direction is
+/// kept, otherwise the villager stands still.
 /// </summary>
 public class NPCMotion : MonoBehaviour
 {
@@ -49,13 +49,13 @@ public class NPCMotion : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Must run before the delay block, which clears fugindo. The flee direction has to be
-        // taken first, and FindEnemy then picks the threat up again next frame.
-        AplicMotionDirection();
+        // The threat is found and the flee direction taken before the delay block, which clears
+        // fugindo; FindEnemy picks the threat up again next frame.
         if (FugirPlayer && fugindo == null)
         {
             FindEnemy();
         }
+        AplicMotionDirection();
         //delay motion
         if (DelayMotion > 0)
         {
@@ -158,8 +158,8 @@ public class NPCMotion : MonoBehaviour
     }
     /// <summary>
     /// Moves each axis on its own. An axis moves only if there is ground within 10 units below the
-    /// probe point, and no blocking collider lies within distanceCheck that way. Colliders that
-    /// carry a Resource do not block.
+    /// probe point, and no blocking collider lies within distanceCheck that way. Only colliders
+    /// that carry a Resource block.
     /// </summary>
     void checkMotion()
     {
@@ -205,9 +205,9 @@ public class NPCMotion : MonoBehaviour
         {
             GetComponent<Rigidbody>().velocity = Vector3.zero;
         }
-        // Step size is VelocidadeAtual per frame, not scaled by deltaTime, so speed depends on
+        // Step size is VelocidadeAtual per second, scaled by deltaTime, so speed does not depend on
         // frame rate.
-        transform.position += new Vector3(xx == false ? 0 : Motion.x * (VelocidadeAtual), 0, xz == false ? 0 : Motion.y * (VelocidadeAtual));
+        transform.position += new Vector3(xx == false ? 0 : Motion.x * (VelocidadeAtual), 0, xz == false ? 0 : Motion.y * (VelocidadeAtual)) * Time.deltaTime;
     }
 
 }

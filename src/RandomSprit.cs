@@ -49,8 +49,11 @@ public class RandomSprit : MonoBehaviour {
 
             prefab[i].GetComponent<SpritWhit>().StartComponent();
 
-            // Needs a Resource on this object.
-            GetComponent<Resource>().SpritColor = prefab;
+            // Only an object with a Resource keeps the parts as its hit flash sprites.
+            if (GetComponent<Resource>())
+            {
+                GetComponent<Resource>().SpritColor = prefab;
+            }
 
             if (prefab[i].GetComponent<SpriteRenderer>())
             {

@@ -10,7 +10,7 @@ public class ResourceRestore : MonoBehaviour
     void Start()
     {
         atualDelay = 0;
-        if (VidaRestore == 0 && atualDelay != 0)
+        if (VidaRestore == 0)
         {
             VidaRestore = 1;
             Debug.LogError(gameObject.name + " não foi definido uma vida para restaurar");
@@ -19,15 +19,15 @@ public class ResourceRestore : MonoBehaviour
 
     void Update()
     {
-        // The timer runs at twice real time, so one point returns every Delay / 2 seconds; Delay 4
-        // restores a point every 2 seconds.
+        // The timer runs at twice real time, so VidaRestore points return every Delay / 2 seconds;
+        // Delay 4 restores them every 2 seconds.
         atualDelay += Time.deltaTime * 2f; 
         if (atualDelay > Delay)
         {
             // Subtracting Delay instead of zeroing keeps the overshoot, so long frames do not slow
             // the restore rate.
             atualDelay -= Delay;
-            this.GetComponent<Resource>().VidaAtual += 1;
+            this.GetComponent<Resource>().VidaAtual += VidaRestore;
             if (this.GetComponent<Arbusto>())
                 this.GetComponent<Arbusto>().UpdateArbusto();
             else if (this.GetComponent<ArmadilhaPeixe>())

@@ -48,9 +48,7 @@ public class SkillPlayer : MonoBehaviour
                     TemGanho = SkillsAdquiridas[i + 1, j];
                 }
 
-                // The test is > 0, so row 0 never checks the row before it, and the j test below
-                // does the same for column 0.
-                if (!TemGanho && i - 1 > 0)
+                if (!TemGanho && i - 1 >= 0)
                 {
                     TemGanho = SkillsAdquiridas[i - 1, j];
                 }
@@ -60,7 +58,7 @@ public class SkillPlayer : MonoBehaviour
                     TemGanho = SkillsAdquiridas[i , j+1];
                 }
 
-                if (!TemGanho && j - 1 > 0)
+                if (!TemGanho && j - 1 >= 0)
                 {
                     TemGanho = SkillsAdquiridas[i , j - 1];
                 }

@@ -20,8 +20,8 @@ public class XPPlayer : MonoBehaviour
         LvlXP[0] = XpBaseLevel;
         for (int i = 1; i < LvlXP.Length; i++)
         {
-            // Every level after the first uses the same value: round(80 * 1.2) = 96.
-            LvlXP[i] = (int)((float)LvlXP[0] * XpCurve + 0.49f);
+            // Each level needs 1.2 times the one before, rounded: 80, 96, 115, ...
+            LvlXP[i] = (int)((float)LvlXP[i - 1] * XpCurve + 0.49f);
         }
     }
 

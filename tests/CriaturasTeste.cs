@@ -120,5 +120,15 @@ public class CriaturasTeste : Jogo
         Executar("wait 20");
         Assert.True(Distancia(perto, jogador) > distancia + 0.3f);
         Assert.Equal(antes, longe.transform.position);
+
+        // While the player swings on, the near one runs with no stop until 3 units away.
+        Executar("hold Mouse0");
+        while (Distancia(perto, jogador) < 3f)
+        {
+            Vector3 passo = perto.transform.position;
+            Executar("wait");
+            Assert.NotEqual(passo, perto.transform.position);
+        }
+        Executar("release Mouse0");
     }
 }

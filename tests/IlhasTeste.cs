@@ -83,6 +83,8 @@ public class IlhasTeste : Jogo
         Executar("click " + tela);
         Assert.Equal(5, Moedas);
         Assert.Equal(1, PlayerPrefs.GetInt(SaveAndLoad.SlotSave + "Chunk_3x2_Buy"));
+        // The cursor spans the bought chunk, its corners a third of its 10 tiles.
+        Assert.Equal(0.5f * 10 / 3f, Object.FindObjectsOfType<Cursor>()[0].SpritsCursor[0].transform.localScale.x, 3);
         Assert.Contains(Object.FindObjectsOfType<Resource>(), r => r.baseSpawn == leste.gameObject);
         Executar("wait 30");
         mundo = Executar("world");

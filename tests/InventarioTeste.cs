@@ -61,6 +61,27 @@ public class InventarioTeste : Jogo
     }
 
     [Fact]
+    public void DropQueVoaParaOutroSomeQuandoOOutroEPegoAntes()
+    {
+        // Keyboard mode: the player picks up only while a menu is open, and the cursor is far off.
+        PlayerPrefs.SetInt("Joystick", 1);
+        GameObject p = NovoJogo();
+        Inventario inv = p.GetComponent<Inventario>();
+        Executar("mouse 100 100");
+        DropItem.New(2, 2, p.transform.position, 0, Vector3.zero);
+        DropItem.New(2, 3, p.transform.position + new Vector3(1.5f, 0, 0), 0, Vector3.zero);
+        // The drop at the player's feet takes the other in; it is picked up while the other flies to it.
+        for (int f = 0; f < 90 && !System.Array.Exists(Object.FindObjectsOfType<DropItem>(), d => d.QuantidadeDrop == 5); f++)
+        {
+            Executar("wait");
+        }
+        Executar("key Escape");
+        Executar("wait 60");
+        Assert.Equal(5, inv.itens[Slot(inv, 2)].Quantidade);
+        Assert.Empty(Object.FindObjectsOfType<DropItem>());
+    }
+
+    [Fact]
     public void BolsaCheiaDevolveOItemAoChao()
     {
         NovoJogo();
@@ -153,6 +174,8 @@ public class InventarioTeste : Jogo
         Assert.Equal(0, inv.itens[peixe].ID);
         // Dragged out of the bag, it falls to the ground; the pickaxe cannot be dropped.
         Executar("drag 437 360 1000 500 60");
+        // A drag that starts off the grid picks no cell, so releasing it on one moves nothing.
+        Executar("drag 1000 500 185 192 60");
         Executar("drag 185 192 1000 500 60");
         Assert.Equal(0, inv.itens[15].Quantidade);
         Assert.Equal(9, inv.itens[0].ID);

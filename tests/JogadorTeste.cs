@@ -175,6 +175,9 @@ public class JogadorTeste : Jogo
         Assert.Equal(1, xp.xpAtual);
         Assert.Equal(1, cc.SkillPoints);
         Assert.Contains("Pontos de habilidade: 1", Executar("wait"));
+        // Each level asks 1.2 times the XP of the one before: 96 for level 3, then 115.
+        xp.xpAtual = 96;
+        Assert.Contains("NÍVEL 3 [0/115]", Executar("wait 2"));
     }
 
     [Fact]

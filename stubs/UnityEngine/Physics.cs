@@ -181,14 +181,14 @@ namespace UnityEngine
         }
 
         // The last sweep of this frame: NPCMotion repeats the same one for every hit it reads.
-        static (Vector3, float, Vector3, float) ultimaVarredura;
+        static (Vector3, float, Vector3, float, float) ultimaVarredura;
         static RaycastHit[] ultimosToques;
 
-        // Every enabled collider the sphere touches where it starts or along its endless sweep; a zero
-        // direction does not sweep.
-        public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction)
+        // Every enabled collider the sphere touches where it starts or along its sweep, endless unless
+        // a distance is given; a zero direction does not sweep.
+        public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float maxDistance = float.PositiveInfinity)
         {
-            var chave = (origin, radius, direction, Time.tempo);
+            var chave = (origin, radius, direction, maxDistance, Time.tempo);
             if (ultimosToques != null && chave.Equals(ultimaVarredura))
             {
                 return ultimosToques;
@@ -199,7 +199,7 @@ namespace UnityEngine
             {
                 float end;
                 Func<Vector3, float> shape = InReach(c, origin, d, radius, out end);
-                if (shape != null && shape(origin + d * Closest(shape, origin, d, end)) <= radius + Touch)
+                if (shape != null && shape(origin + d * Closest(shape, origin, d, Math.Min(end, maxDistance))) <= radius + Touch)
                 {
                     hits.Add(new RaycastHit { point = origin, transform = c.transform });
                 }
