@@ -109,7 +109,10 @@ public class DeBugConsole : MonoBehaviour
                 float width = 12 * Scale;
                 int num = 1;
 
-                scrolls += Input.GetAxis("Mouse ScrollWheel");//lista de Itens
+                if (Event.current.type == EventType.Repaint)
+                {
+                    scrolls += Input.GetAxis("Mouse ScrollWheel");//lista de Itens
+                }
                 // Scrolling is upward only, as non-positive row offsets, and limited by about a
                 // third of the list length, because there are three columns.
                 scrolls = Mathf.Clamp(scrolls, -(maximoScrools / 3 - 5), 0);
@@ -242,9 +245,6 @@ public class DeBugConsole : MonoBehaviour
                     BancoDados DB = BancoDados.thisPrefab.GetComponent<BancoDados>();
                     int ItemsLimit = DB.recursos.Length - 1;
                     maximoScrools = ItemsLimit;
-                    // Wheel input is added a second time here, and it is not clamped again this
-                    // frame.
-                    scrolls += Input.GetAxis("Mouse ScrollWheel");//lista de Itens
                     for (int y = (int)scrolls; y < sizey - scrolls && num < ItemsLimit; y++)
                     {
                         for (int x = 0; x < 3 && num < ItemsLimit; x++)

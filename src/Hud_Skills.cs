@@ -312,10 +312,10 @@ public class Hud_Skills : MonoBehaviour
                             }
                         }
 
-                        if (Input.GetKey(KeyCode.Mouse0))
+                        if (Input.GetKey(KeyCode.Mouse0) && Event.current.type == EventType.Repaint)
                         {
-                            // Holding only builds progress when the player has a skill point,
-                            // unless free craft is on.
+                            // Holding builds progress once a frame, and only when the player has a skill
+                            // point, unless free craft is on.
                             if (BancoDados.PlayerAtual.GetComponent<CharacterController>().SkillPoints > 0 || Configuration.FreeCraft)
                             {
                                 tempPress += Time.deltaTime * 5f;
@@ -329,7 +329,10 @@ public class Hud_Skills : MonoBehaviour
                         }
 
                         // Drives the shake of the detail box; it speeds up as the hold goes on.
-                        aniCont += Time.deltaTime * tempPress;
+                        if (Event.current.type == EventType.Repaint)
+                        {
+                            aniCont += Time.deltaTime * tempPress;
+                        }
 
                         // At 5 per second the purchase completes after about 8 seconds of holding.
                         if (tempPress > 40f)

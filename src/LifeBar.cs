@@ -24,7 +24,9 @@ public class LifeBar : MonoBehaviour
     }
 
 	void OnGUI () {
-        timeShow -= Time.deltaTime * 1f;
+        if (Event.current.type == EventType.Repaint) {
+            timeShow -= Time.deltaTime * 1f;
+        }
         Vector3 pos = Camera.main.WorldToScreenPoint(transform.position);
         Vector2 size = new Vector2(10 * scaleGui, 3 * scaleGui);
         // Screen y is flipped for GUI coordinates and pushed down by 6 scale units, scaled by
@@ -39,7 +41,9 @@ public class LifeBar : MonoBehaviour
         }
         // The trailing bar eases down toward the real health, and jumps up at once on healing, so
         // lost health shows as a shrinking strip under the real bar.
-        VidaAtual = Mathf.Lerp(VidaAtual, GetComponent<Resource>().VidaAtual, Time.deltaTime * 1f);
+        if (Event.current.type == EventType.Repaint) {
+            VidaAtual = Mathf.Lerp(VidaAtual, GetComponent<Resource>().VidaAtual, Time.deltaTime * 1f);
+        }
         if (VidaAtual < GetComponent<Resource>().VidaAtual) {
             VidaAtual = GetComponent<Resource>().VidaAtual;
         }

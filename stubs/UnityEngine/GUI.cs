@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: immediate-mode GUI (GUI, GUISkin, GUIStyle). Nothing is drawn; every call is recorded.
+// Stand-in for the Unity engine: immediate-mode GUI (GUI, Event, GUISkin, GUIStyle). Nothing is drawn; every call is recorded.
 using System;
 using System.Collections.Generic;
 
@@ -119,6 +119,22 @@ namespace UnityEngine
         {
             return p.x >= r.x && p.x < r.x + r.width && p.y >= r.y && p.y < r.y + r.height;
         }
+    }
+
+    // The event that the running OnGUI call handles: this host calls OnGUI once a frame, as its repaint.
+    public class Event
+    {
+        public static readonly Event current = new Event();
+
+        public EventType type
+        {
+            get { return EventType.Repaint; }
+        }
+    }
+
+    public enum EventType
+    {
+        Repaint
     }
 
     public class GUISkin : ScriptableObject
