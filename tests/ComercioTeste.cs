@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 16 and 17: crafting at a station, the market.</summary>
+/// <summary>Crafting at a station, the market.</summary>
 public class ComercioTeste : Jogo
 {
     const int N = GeradorMapa.UVScale;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 15: the build menu, placing a structure, and the refunds.</summary>
+/// <summary>The build menu, placing a structure, and the refunds.</summary>
 public class ConstruirTeste : Jogo
 {
     const int N = GeradorMapa.UVScale;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Creatures on the island (job 25): the slime, the chicken and the bug, fleeing, the NPC that gives.</summary>
+/// <summary>Creatures on the island: the slime, the chicken and the bug, fleeing, the NPC that gives.</summary>
 public class CriaturasTeste : Jogo
 {
     GameObject jogador;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The debug console (job 27), and the way the other jobs' tests get coins through it.</summary>
+/// <summary>The debug console, and the way the other tests get coins through it.</summary>
 public class DebugTeste : Jogo
 {
     static Inventario Bolsa => BancoDados.PlayerAtual.GetComponent<Inventario>();

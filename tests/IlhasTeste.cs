@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The bank (job 18) and buying land (job 19).</summary>
+/// <summary>The bank and buying land.</summary>
 public class IlhasTeste : Jogo
 {
     static GameObject Centro => GeradorMapa.AreaConstruction[GeradorMapa.MapScale / 2, GeradorMapa.MapScale / 2];

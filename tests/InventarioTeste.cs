@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Pick-ups, the hotbar, eating and the bag (jobs 10, 11, 12, 14).</summary>
+/// <summary>Pick-ups, the hotbar, eating and the bag.</summary>
 public class InventarioTeste : Jogo
 {
     /// <summary>Drops the items (id, amount, ...) at the player's feet and waits for them to come in.</summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Playing on the island: moving, the cursor, harvesting and the bomb (jobs 7, 8, 9, 13).</summary>
+/// <summary>Playing on the island: moving, the cursor, harvesting and the bomb.</summary>
 public class JogadorTeste : Jogo
 {
     /// <summary>Control mode 1 (keyboard and mouse), chosen in the options as a player does.</summary>

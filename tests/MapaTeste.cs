@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The map, the chunks' resources and the cells they take (issue 3's rules).</summary>
+/// <summary>The map, the chunks' resources and the cells they take.</summary>
 public class MapaTeste : Jogo
 {
     const int N = GeradorMapa.UVScale;

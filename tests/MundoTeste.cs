@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The island on its own: growth (job 26), sounds (28), animations (29), the joystick examples (30).</summary>
+/// <summary>The island on its own: growth, sounds, animations, the joystick examples.</summary>
 public class MundoTeste : Jogo
 {
     GameObject jogador;

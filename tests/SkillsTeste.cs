@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Menu 0: the skill tree (job 20), the equipment panel and the achievements placeholder (job 21).</summary>
+/// <summary>Menu 0: the skill tree, the equipment panel and the achievements placeholder.</summary>
 public class SkillsTeste : Jogo
 {
     static CharacterController Personagem => BancoDados.PlayerAtual.GetComponent<CharacterController>();
