@@ -415,7 +415,7 @@ public class Cursor : MonoBehaviour
     /// </summary>
     public static bool testBox(Rect Position,TextAnchor positionBox,bool GuiShow=false)
     {
-        bool mousePresInBox = true;
+        bool mouseForaDaBox = true;
         Vector2 mousePosition = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 
         if (positionBox==TextAnchor.MiddleCenter ||positionBox== TextAnchor.UpperCenter || positionBox == TextAnchor.LowerCenter)
@@ -439,7 +439,7 @@ public class Cursor : MonoBehaviour
         // Strict bounds: a mouse exactly on an edge counts as outside.
         if (mousePosition.x> Position.x && mousePosition.x < Position.x + Position.width && mousePosition.y > Position.y && mousePosition.y < Position.y + Position.height )
         {
-           mousePresInBox = false;
+           mouseForaDaBox = false;
         }
 
         if (GuiShow)
@@ -447,7 +447,7 @@ public class Cursor : MonoBehaviour
             GUI.Box(Position, string.Empty);
         }
 
-        return mousePresInBox;
+        return mouseForaDaBox;
     }
 
     public GameObject Selection;

@@ -21,7 +21,7 @@ public class Resource : MonoBehaviour {
 	[HideInInspector]
 	public bool building;
 	private AudioClip SoundHit;
-	private float lastHitTime = -1;
+	private float lastHitNum = -1;
 
 	/// <summary>
 	/// vidaPrefab of -1 means full health; any other value restores saved health.
@@ -49,8 +49,8 @@ public class Resource : MonoBehaviour {
 	public void Interagir(GameObject Player,float Dano, int Tool, int hitNum, bool forceHit){
 		// Each hit number is applied once, so one swing hitting several colliders counts only
 		// once; forceHit bypasses this.
-		if (hitNum > lastHitTime || forceHit) {
-			lastHitTime = hitNum;
+		if (hitNum > lastHitNum || forceHit) {
+			lastHitNum = hitNum;
 			if (Tool == 0 && GetComponent<VegetationAnimation> () && Dano > 0) {
 				if (RecebeHit) {
 					GetComponent<VegetationAnimation> ().AplicHit ();
