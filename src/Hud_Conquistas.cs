@@ -17,8 +17,7 @@ public class Hud_Conquistas : MonoBehaviour {
 	Vector2 positionSelection = Vector2.zero;
 
 	void Start () {
-		Hud P = GetComponent<Hud>();
-		icons = P.iconsHud;
+		icons = GetComponent<Hud>().iconsHud;
 		ScaleGUI = Hud.scaleGui;
 		guiSkin = Hud.guiSkin;
 		font = Hud.font;
@@ -30,7 +29,7 @@ public class Hud_Conquistas : MonoBehaviour {
 		GUI.color = Color.white;
         if (Hud.menuSelection == 0)
         {
-            float s = 1 * 2 * ScaleGUI;
+            float s = 2 * ScaleGUI;
             float x = 10 * ScaleGUI + s;
             if (GetComponent<Hud_Equipamento>().AtualAba == 2)
             {
@@ -45,8 +44,8 @@ public class Hud_Conquistas : MonoBehaviour {
                 GUI.color = Color.white;
                 // The label is drawn after the button so the "X" sits on top of the tinted button
                 // face.
-                Hud.DrawOutline(new Rect(Screen.width - ScaleGUI * 9, ScaleGUI, ScaleGUI * 8, ScaleGUI * 8), "X", new GUIStyle(), TextAnchor.MiddleCenter, font, 1 * 5, Color.black, Color.white, 1.0f * 2, true);
-                Hud.DrawOutline(new Rect(0, 0, Screen.width, Screen.height), "!!! Not implementation !!!", new GUIStyle(), TextAnchor.MiddleCenter, font, 1 * 8, Color.black, Color.red, 1.0f * 2);
+                Hud.DrawOutline(new Rect(Screen.width - ScaleGUI * 9, ScaleGUI, ScaleGUI * 8, ScaleGUI * 8), "X", new GUIStyle(), TextAnchor.MiddleCenter, font, 5, Color.black, Color.white, 2, true);
+                Hud.DrawOutline(new Rect(0, 0, Screen.width, Screen.height), "!!! Not implementation !!!", new GUIStyle(), TextAnchor.MiddleCenter, font, 8, Color.black, Color.red, 2);
             }
         }
     }

@@ -55,20 +55,19 @@ public partial class Hud_Craft : MonoBehaviour {
 	}
 	void Start () {
         AbaSelection = -1;
-		Hud P = GetComponent<Hud>();
 		paleta = Hud.PaletaCores;
 		guiSkin = Hud.guiSkin;
 		ScaleGUI = Hud.scaleGui;
-		icons = P.iconsHud;
-		BancoDados Prefab = BancoDados.thisPrefab.GetComponent<BancoDados>();
-		textureEstrutura = new Texture[Prefab.recursos.Length];
-		for(int i = 0; i < Prefab.recursos.Length; i++) {
-			if(Prefab.recursos[i].Prefab) {
-				if(Prefab.recursos[i].Prefab.GetComponent<HitAnimation>() && Prefab.recursos[i].Prefab.GetComponent<HitAnimation>().PrefabSprite && Prefab.recursos[i].Prefab.GetComponent<HitAnimation>().PrefabSprite.GetComponent<SpriteRenderer>()) {
-					textureEstrutura[i] = Hud.SpritToTexture(Prefab.recursos[i].Prefab.GetComponent<HitAnimation>().PrefabSprite.GetComponent<SpriteRenderer>().sprite);
+		icons = GetComponent<Hud>().iconsHud;
+		BancoDados bd = BancoDados.thisPrefab.GetComponent<BancoDados>();
+		textureEstrutura = new Texture[bd.recursos.Length];
+		for(int i = 0; i < bd.recursos.Length; i++) {
+			if(bd.recursos[i].Prefab) {
+				if(bd.recursos[i].Prefab.GetComponent<HitAnimation>() && bd.recursos[i].Prefab.GetComponent<HitAnimation>().PrefabSprite && bd.recursos[i].Prefab.GetComponent<HitAnimation>().PrefabSprite.GetComponent<SpriteRenderer>()) {
+					textureEstrutura[i] = Hud.SpritToTexture(bd.recursos[i].Prefab.GetComponent<HitAnimation>().PrefabSprite.GetComponent<SpriteRenderer>().sprite);
 				}
 			} else {
-				textureEstrutura[i] = Hud.SpritToTexture(Prefab.drops[0].icon);
+				textureEstrutura[i] = Hud.SpritToTexture(bd.drops[0].icon);
 			}
 		}
 
@@ -159,13 +158,13 @@ public partial class Hud_Craft : MonoBehaviour {
 		}
 	}
 	void Load () {
-		Inventario I = BancoDados.PlayerAtual.GetComponent<Inventario>();
-		iconsIventario = new Texture[I.itens.Length];
-		quantIventario = new int[I.itens.Length];
+		Inventario inventario = BancoDados.PlayerAtual.GetComponent<Inventario>();
+		iconsIventario = new Texture[inventario.itens.Length];
+		quantIventario = new int[inventario.itens.Length];
 		font = BancoDados.thisPrefab.GetComponent<Hud>().AtualFont;
 		for(int i = 0; i < iconsIventario.Length; i++) {
-			iconsIventario[i] = I.itens[i].Texture;
-			quantIventario[i] = I.itens[i].Quantidade;
+			iconsIventario[i] = inventario.itens[i].Texture;
+			quantIventario[i] = inventario.itens[i].Quantidade;
 		}
 	}
 	void Update () {
@@ -193,7 +192,7 @@ public partial class Hud_Craft : MonoBehaviour {
 			float speed = 3;
 			// Scrolls the list up by 12 units of ScaleGUI per tab index so the selected tab moves
 			// toward the top; e.g. tab 3 at scale 2 eases to an offset of 72.
-			AnimationAba = Mathf.Lerp( AnimationAba, AbaSelection < 0 ? 0 : 1 * 12 * ScaleGUI * AbaSelection, Time.deltaTime * speed);
+			AnimationAba = Mathf.Lerp( AnimationAba, AbaSelection < 0 ? 0 : 12 * ScaleGUI * AbaSelection, Time.deltaTime * speed);
 			MotionCraft = Mathf.Lerp(MotionCraft, SelectionSubAba > -1 ? 30 * ScaleGUI : 0, Time.deltaTime * speed);
 			for(int i = 0; i < craft.Length; i++) {
 				int subCount = AbaSelection < 0 ? 0 : craft[AbaSelection].slots.Length;
@@ -201,8 +200,8 @@ public partial class Hud_Craft : MonoBehaviour {
 				// making room for the sub-list.
 				Vector2 defPos = new Vector2( (Screen.width - (35) * ScaleGUI), 5 * ScaleGUI + (12 * ScaleGUI) * i + (i <= AbaSelection || AbaSelection < 0 ? 0 : subCount * 10 * ScaleGUI) - AnimationAba);
 				GUI.color = craft[i].color;
-				if(AbaSelection == i) GUI.Box(new Rect(defPos.x + 1 * ScaleGUI, defPos.y + 9 * ScaleGUI, 28 * ScaleGUI, 1 * 2 * ScaleGUI + (1 * 10 * ScaleGUI) * subCount), string.Empty);
-				if(GUI.Button(new Rect(defPos.x, defPos.y, 30 * ScaleGUI, 1 * 10 * ScaleGUI), string.Empty)) {
+				if(AbaSelection == i) GUI.Box(new Rect(defPos.x + ScaleGUI, defPos.y + 9 * ScaleGUI, 28 * ScaleGUI, 2 * ScaleGUI + (10 * ScaleGUI) * subCount), string.Empty);
+				if(GUI.Button(new Rect(defPos.x, defPos.y, 30 * ScaleGUI, 10 * ScaleGUI), string.Empty)) {
 					if(AbaSelection == i) AbaSelection = -1;
 					else {
 						AbaSelection = i;
@@ -210,19 +209,19 @@ public partial class Hud_Craft : MonoBehaviour {
 					}
 				}
 				GUI.color = Color.white;
-				Hud.DrawOutline( new Rect(defPos.x, defPos.y, 30 * ScaleGUI, 10 * ScaleGUI), craft[i].Nome, new GUIStyle(), TextAnchor.MiddleCenter, font, Mathf.RoundToInt(1 * 5), Color.black, Color.white, 1 * 2);
+				Hud.DrawOutline( new Rect(defPos.x, defPos.y, 30 * ScaleGUI, 10 * ScaleGUI), craft[i].Nome, new GUIStyle(), TextAnchor.MiddleCenter, font, 5, Color.black, Color.white, 2);
 				if(AbaSelection == i)
 				for(int j = 0; j < subCount; j++) {
-					Vector2 SubSlot = new Vector2(defPos.x + 3 * ScaleGUI, defPos.y + 12 * ScaleGUI + (1 * 10 * ScaleGUI) * j);
+					Vector2 SubSlot = new Vector2(defPos.x + 3 * ScaleGUI, defPos.y + 12 * ScaleGUI + (10 * ScaleGUI) * j);
 					GUI.color = craft[i].color;
 					if(j == SelectionSubAba) {
 						BancoDados.Recursos ItemConstruct = BancoDados.thisPrefab.GetComponent<BancoDados>().recursos[craft[i].slots[j].Id];
 						int subsubCount = ItemConstruct.drops.Length;
-						float subsubDist = (1 * 7) * ScaleGUI;
+						float subsubDist = 7 * ScaleGUI;
 						// Centers the requirement column on the slot: with 3 drops at 7 units
 						// apart it starts 7 units above the slot.
 						Vector2 subsubdef = new Vector2(SubSlot.x - MotionCraft, SubSlot.y - subsubDist * (subsubCount - 1) / 2);
-						GUI.Box( new Rect(subsubdef.x - (1 * ScaleGUI), subsubdef.y - (1 * ScaleGUI), 26 * ScaleGUI, (1 * 10 * ScaleGUI) + (subsubDist * (subsubCount - 1))), string.Empty);
+						GUI.Box( new Rect(subsubdef.x - ScaleGUI, subsubdef.y - ScaleGUI, 26 * ScaleGUI, (10 * ScaleGUI) + (subsubDist * (subsubCount - 1))), string.Empty);
 						bool btnBuild = true;
 						for(int k = 0; k < subsubCount; k++) {
 							GUI.color = Color.white;
@@ -234,24 +233,24 @@ public partial class Hud_Craft : MonoBehaviour {
 								GUI.color = Color.grey;
 								btnBuild = false;
 							}
-							Hud.DrawOutline(new Rect(subsubdef.x + 9 * ScaleGUI, subsubdef.y + (subsubDist * k), 16 * ScaleGUI ,7 * ScaleGUI), conteudoDrop.nome, new GUIStyle(), TextAnchor.MiddleLeft, font, (int)(1 * 3f), Color.black, Color.white,  (1 * 1.5f));
-							Hud.DrawOutline(new Rect(subsubdef.x, subsubdef.y + (subsubDist * k), 7 * ScaleGUI ,7 * ScaleGUI), "[" + ItensQuant[ItemConstruct.drops[k].ID] + "/" + (int)ItemConstruct.drops[k].Quantidade.y + "]", new GUIStyle(), TextAnchor.MiddleRight, font, (int)(1 * 2.25f), Color.black, Color.white,  (1 * 1));
+							Hud.DrawOutline(new Rect(subsubdef.x + 9 * ScaleGUI, subsubdef.y + (subsubDist * k), 16 * ScaleGUI ,7 * ScaleGUI), conteudoDrop.nome, new GUIStyle(), TextAnchor.MiddleLeft, font, 3, Color.black, Color.white,  1.5f);
+							Hud.DrawOutline(new Rect(subsubdef.x, subsubdef.y + (subsubDist * k), 7 * ScaleGUI ,7 * ScaleGUI), "[" + ItensQuant[ItemConstruct.drops[k].ID] + "/" + (int)ItemConstruct.drops[k].Quantidade.y + "]", new GUIStyle(), TextAnchor.MiddleRight, font, 2, Color.black, Color.white,  1);
 						}
 						if(Configuration.FreeCraft) {
 							btnBuild = true;
 						}
 						if(btnBuild) {
 							GUI.color = paleta[0];
-							if(GUI.Button(new Rect(subsubdef.x + (1 * ScaleGUI), subsubdef.y + 10 * ScaleGUI + (subsubDist * (subsubCount - 1)), 22 * ScaleGUI, 1 * 8 * ScaleGUI), string.Empty)) {
+							if(GUI.Button(new Rect(subsubdef.x + ScaleGUI, subsubdef.y + 10 * ScaleGUI + (subsubDist * (subsubCount - 1)), 22 * ScaleGUI, 8 * ScaleGUI), string.Empty)) {
 								AplicBuild(craft[i].slots[j].Id);
 							}
 							GUI.color = Color.white;
-							Hud.DrawOutline(new Rect(subsubdef.x + (1 * ScaleGUI), subsubdef.y + 10 * ScaleGUI + (subsubDist * (subsubCount - 1)), 22 * ScaleGUI, 1 * 8 * ScaleGUI), textosString[34], new GUIStyle(), TextAnchor.MiddleCenter, font, (int)(1 * 3f), Color.black, Color.white,  (1 * 1));
+							Hud.DrawOutline(new Rect(subsubdef.x + ScaleGUI, subsubdef.y + 10 * ScaleGUI + (subsubDist * (subsubCount - 1)), 22 * ScaleGUI, 8 * ScaleGUI), textosString[34], new GUIStyle(), TextAnchor.MiddleCenter, font, 3, Color.black, Color.white,  1);
 						}
 						
 					}
 					GUI.color = craft[i].color;
-					if(GUI.Button(new Rect(SubSlot.x, SubSlot.y, 1 * 24 * ScaleGUI, 1 * 7 * ScaleGUI), string.Empty)) {
+					if(GUI.Button(new Rect(SubSlot.x, SubSlot.y, 24 * ScaleGUI, 7 * ScaleGUI), string.Empty)) {
 						// Choosing a different slot restarts the slide-in animation from 0.
 						if(SelectionSubAba != j) MotionCraft = 0;
 						// Counts are refreshed on each click so the requirements match the current
@@ -265,17 +264,17 @@ public partial class Hud_Craft : MonoBehaviour {
 						if(!craft[i].slots[j].locked ) {
 							GUI.color = Color.white;
 							if(j < craft[i].slots.Length && craft[i].slots[j].Icon) {
-								GUI.DrawTexture( new Rect(SubSlot.x + (1 * ScaleGUI) , SubSlot.y - (1 * ScaleGUI) , 7 * ScaleGUI, 1 * 9 * ScaleGUI), textureEstrutura[craft[i].slots[j].Id], ScaleMode.ScaleToFit);
+								GUI.DrawTexture( new Rect(SubSlot.x + ScaleGUI , SubSlot.y - ScaleGUI , 7 * ScaleGUI, 9 * ScaleGUI), textureEstrutura[craft[i].slots[j].Id], ScaleMode.ScaleToFit);
 								NameStr = craft[i].slots[j].Nome;
 							}
 						} else {
 							GUI.color = Color.white;
-							Hud.DrawOutline(new Rect(SubSlot.x + (1 * ScaleGUI) , SubSlot.y - (1 * ScaleGUI) , 7 * ScaleGUI, 1 * 9 * ScaleGUI), "?", new GUIStyle(), TextAnchor.MiddleCenter, font, (int)(1 * 5f), Color.black, Color.white,  2.0f);
+							Hud.DrawOutline(new Rect(SubSlot.x + ScaleGUI , SubSlot.y - ScaleGUI , 7 * ScaleGUI, 9 * ScaleGUI), "?", new GUIStyle(), TextAnchor.MiddleCenter, font, 5, Color.black, Color.white,  2.0f);
 							NameStr = "???????????";
 						}
 					}
 
-					Hud.DrawOutline(new Rect(SubSlot.x + (1 * 9 * ScaleGUI), SubSlot.y , 16 * ScaleGUI ,7 * ScaleGUI), NameStr, new GUIStyle(), TextAnchor.MiddleLeft, font, (int)(1 * 3f), Color.black, Color.white,  (1 * 1.5f));
+					Hud.DrawOutline(new Rect(SubSlot.x + (9 * ScaleGUI), SubSlot.y , 16 * ScaleGUI ,7 * ScaleGUI), NameStr, new GUIStyle(), TextAnchor.MiddleLeft, font, 3, Color.black, Color.white,  1.5f);
 				}
 			}
 		} else AnimationAba = Screen.height;
