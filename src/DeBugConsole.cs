@@ -261,12 +261,11 @@ public class DeBugConsole : MonoBehaviour
                                 if (num - size > -(int)scrolls * 3)
                                 {
                                     Rect R = new Rect(addX + (width + Scale) * x, addY + (width + Scale) * y + Scale * 6, width, width);
-                                    Texture X = textureEstrutura[num];
                                     if (GUI.Button(R, string.Empty))
                                     {
                                         Hud_Craft.AplicBuild(num, false);
                                     }
-                                    GUI.DrawTexture(R, X, ScaleMode.ScaleToFit, true);
+                                    GUI.DrawTexture(R, textureEstrutura[num], ScaleMode.ScaleToFit, true);
                                     Hud.DrawOutline(R, string.Empty + num, new GUIStyle(), TextAnchor.UpperLeft, GUI.skin.font, 3, Color.black, Color.white, 1.5f, true);
                                     Hud.DrawOutline(R, nomeEstrutura[num], new GUIStyle(), TextAnchor.LowerCenter, GUI.skin.font, 2, Color.black, Color.white, 1.5f, true);
                                     

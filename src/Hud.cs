@@ -312,7 +312,7 @@ public class Hud : MonoBehaviour
 			{
 				_character.EnergiaAtual = vida * _character.EnergiaScale;
 			}
-			GUI.DrawTexture(new Rect(1.5f*scaleGui, 9.5f *scaleGui, (size* scaleGui - 1*scaleGui) * (float)((float)_character.EnergiaAtual/(float)_character.EnergiaScale) , 2 * scaleGui), BarTexture[1]);
+			GUI.DrawTexture(new Rect(1.5f*scaleGui, 9.5f *scaleGui, (size* scaleGui - 1*scaleGui) * (_character.EnergiaAtual/_character.EnergiaScale) , 2 * scaleGui), BarTexture[1]);
 			for(int i = 0; i < vida; i++)
 			{
 				// Only the last full heart bobs; hearts past the current health use the empty icon
@@ -430,7 +430,7 @@ public class Hud : MonoBehaviour
 				}
 				GUI.DrawTexture(new Rect(Startapoint.x, Startapoint.y, extraWidth	, 5* scaleGui), BarTexture[0]);
 				// XP fill is atualXP / XPNewLevel of the bar width.
-				GUI.DrawTexture(new Rect(Startapoint.x + 0.5f*scaleGui, Startapoint.y + 0.5f* scaleGui, (extraWidth - 1* scaleGui) * (float)((float)atualXP/(float)XPNewLevel), 4* scaleGui	), BarTexture[2]);
+				GUI.DrawTexture(new Rect(Startapoint.x + 0.5f*scaleGui, Startapoint.y + 0.5f* scaleGui, (extraWidth - 1* scaleGui) * (atualXP/XPNewLevel), 4* scaleGui	), BarTexture[2]);
 				
 				DrawOutline(new Rect(Startapoint.x, Startapoint.y, extraWidth, 5* scaleGui), textosString[22].ToUpper() + " " + atualLevel + " [" + atualXP +"/" + XPNewLevel + "]", new GUIStyle(), TextAnchor.MiddleCenter, AtualFont, 4,Color.black, Color.white, 1);
 			}

@@ -30,7 +30,7 @@ public class MiningTool : MonoBehaviour {
 	}
 
 	void aplicHit(){
-		RaycastHit[] Colisoes = Physics.SphereCastAll (CenterPrefab.transform.position, (float)SphereScale, Vector3.up);
+		RaycastHit[] Colisoes = Physics.SphereCastAll (CenterPrefab.transform.position, SphereScale, Vector3.up);
 		// Tries one random hit; with an empty hit list the tries are skipped and the scan finds nothing.
 		int rand = Random.Range (0, Colisoes.Length);
 		int cont = 0;

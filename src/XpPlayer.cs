@@ -21,7 +21,7 @@ public class XPPlayer : MonoBehaviour
         for (int i = 1; i < LvlXP.Length; i++)
         {
             // Each level needs 1.2 times the one before, rounded: 80, 96, 115, ...
-            LvlXP[i] = (int)((float)LvlXP[i - 1] * XpCurve + 0.49f);
+            LvlXP[i] = (int)(LvlXP[i - 1] * XpCurve + 0.49f);
         }
     }
 
@@ -37,7 +37,7 @@ public class XPPlayer : MonoBehaviour
     {
         // Each book upgrade adds 15% and Skill11 adds 11%, truncated. Example: 100 XP with 1 book
         // and Skill11 at 1 gives 126.
-        xpGet += (int)((float)(xpGet) * ((0.15f * PlayerPrefs.GetInt(SaveAndLoad.SlotSave + "Player_Upgrade_Livro")) + (0.11f * PlayerPrefs.GetInt(SaveAndLoad.SlotSave + "Skill11"))));
+        xpGet += (int)(xpGet * ((0.15f * PlayerPrefs.GetInt(SaveAndLoad.SlotSave + "Player_Upgrade_Livro")) + (0.11f * PlayerPrefs.GetInt(SaveAndLoad.SlotSave + "Skill11"))));
 
         BancoDados.PlayerAtual.GetComponent<XPPlayer>().xpAtual += xpGet;
         BancoDados.PlayerAtual.GetComponent<XPPlayer>().UpdateXP();
