@@ -103,10 +103,8 @@ public class Hud_Skills : MonoBehaviour
 
     string JumpLineText(string atualText)
     {
-        string txt = string.Empty;
         // Turns the two-character sequence backslash-n stored in the text into a real line break.
-        txt = atualText.Replace("\\n", "\n");
-        return txt;
+        return atualText.Replace("\\n", "\n");
     }
 
     /// <summary>
